@@ -1,0 +1,67 @@
+// Stand-in for Mono.Android's Java.Lang.Object: the managed peer of a Java object. Its Handle is its
+// entry in the stand-in's JNI handle table (Android.Runtime.JNIEnv), made on first use.
+using System;
+using Android.Runtime;
+
+namespace Java.Lang
+{
+    public partial class Object : IJavaObject, IDisposable
+    {
+        IntPtr handle;
+
+        public Object()
+        {
+        }
+
+        public Object(IntPtr handle, JniHandleOwnership transfer)
+        {
+            SetHandle(handle, transfer);
+        }
+
+        public IntPtr Handle
+        {
+            get
+            {
+                if (handle == IntPtr.Zero)
+                    handle = JNIEnv.Register(this);
+                return handle;
+            }
+        }
+
+        protected void SetHandle(IntPtr value, JniHandleOwnership transfer)
+        {
+            handle = value;
+            if (value != IntPtr.Zero)
+                JNIEnv.Bind(value, this);
+        }
+
+        public Class Class => new Class(GetType());
+
+        protected virtual IntPtr ThresholdClass => IntPtr.Zero;
+
+        protected virtual Type ThresholdType => GetType();
+
+        public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+        {
+            return JNIEnv.GetObject<T>(handle, transfer);
+        }
+
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+        {
+            return JNIEnv.GetObject<T>(handle, transfer);
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+
+        public static implicit operator Object(int value) => new Integer(value);
+        public static implicit operator Object(float value) => new Float(value);
+        public static implicit operator Object(string value) => new String(value);
+    }
+}
