@@ -63,11 +63,11 @@ namespace TimeAgo
             }
             if (ts.Seconds > 1 || ts.Seconds == 0)
             {
-                return GetWord(ts.Seconds, TimeForm.HOUR, timeFormatStrings);
+                return GetWord(ts.Seconds, TimeForm.SECOND, timeFormatStrings);
             }
             if (ts.Seconds == 1)
             {
-                return GetWord(ts.Seconds, TimeForm.HOUR, timeFormatStrings);
+                return GetWord(ts.Seconds, TimeForm.SECOND, timeFormatStrings);
             }
             throw new NotSupportedException("The DateTime object does not have a supported value.");
         }

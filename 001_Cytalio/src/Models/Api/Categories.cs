@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Cytalio.Interfaces;
-using Cytalio.Models.Dao;
+using Cytalio.Models.Db;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
