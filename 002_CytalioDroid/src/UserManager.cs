@@ -7,7 +7,6 @@ using SQLite;
 using Cytalio.Models;
 using Firebase.Iid;
 using Firebase.Crash;
-using Cytalio.Models.Data;
 using static Cytalio.Droid.Tools.Db;
 
 namespace Cytalio.Droid

@@ -20,7 +20,6 @@ using Android.Views.Animations;
 using Android.Views.InputMethods;
 using Android.Widget;
 using Cytalio.Droid.Adapters;
-using Cytalio.Droid.Helpers;
 using Cytalio.Droid.Presenters;
 using Cytalio.Droid.Tools;
 using Cytalio.Droid.Ui;
@@ -28,7 +27,7 @@ using Cytalio.Droid.Viewholders;
 using Cytalio.Droid.Views;
 using Cytalio.Interfaces;
 using Cytalio.Models.Api;
-using Cytalio.Models.Api.Comments;
+using static Cytalio.Models.Api.Comments;
 using Com.Bumptech.Glide;
 using Com.Bumptech.Glide.Request;
 using Com.Bumptech.Glide.Request.Target;
@@ -85,7 +84,7 @@ namespace Cytalio.Droid.Activities
         public IdeaDetailsActivity2()
         {
         }
-        public static Votes NewVote { get; set; } = Votes.Create;
+        public static Votes NewVote { get; set; } = Votes.Null;
         private IdeaDetailsPresenter _ideaPresenter;
         private IdeaCommentsListPresenter _commentsPresenter;
         private IdeaDetailsModel _model;
@@ -751,7 +750,8 @@ namespace Cytalio.Droid.Activities
             Action action = () =>
             {
                 _adapter.UpdateData(items);
-                if (_commentsPresenter.LastActionType == CommentTypes.Update && _commentsPresenter.LastUpdatePos != -1)
+                // Save, Delete, Rating and Restore, the last four types, change a row in place.
+                if (_commentsPresenter.LastActionType >= CommentTypes.Save && _commentsPresenter.LastUpdatePos != -1)
                 {
                     // The +1 accounts for the header row at adapter position 0. The scroll is
                     // posted so it runs after the adapter has laid out the new items.

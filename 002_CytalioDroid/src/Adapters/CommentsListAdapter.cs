@@ -3,7 +3,7 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Cytalio.Droid.Viewholders;
 using Cytalio.Models.Api;
-using Cytalio.Models.Api.Comments.CommentsData;
+using static Cytalio.Models.Api.Comments.CommentsData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,8 +6,8 @@ using Android.Widget;
 using Cytalio.Droid.Adapters;
 using Cytalio.Droid.Presenters;
 using Cytalio.Models.Api;
-using Cytalio.Models.Api.Comments;
-using Cytalio.Models.Api.Comments.CommentsData;
+using static Cytalio.Models.Api.Comments;
+using static Cytalio.Models.Api.Comments.CommentsData;
 using Firebase.Crash;
 using System.Threading.Tasks;
 using Cytalio.Droid.Tools;
@@ -114,7 +114,7 @@ namespace Cytalio.Droid.Fragments
         {
             // Signed-out users may only go back; every other action sends them to the login
             // prompt.
-            if (!Utils.CheckLogin() && eventName != EventName.Back)
+            if (!Utils.CheckLogin() && eventName != EventName.LoadComments)
             {
                 UserManager.NotAccessed(activity);
                 return false;

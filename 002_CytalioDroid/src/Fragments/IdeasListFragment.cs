@@ -139,7 +139,7 @@ namespace Cytalio.Droid.Fragments
             // A vote cast on the details screen is applied to the tapped item in place instead of
             // reloading the list. Example: likes 5, dislikes 2, cur_user "dislike", new Like gives
             // likes 6, dislikes 1, cur_user "like".
-            if (clickedData != null && IdeaDetailsActivity2.NewVote != Votes.Nothing)
+            if (clickedData != null && IdeaDetailsActivity2.NewVote != Votes.Null)
             {
                 if (IdeaDetailsActivity2.NewVote == Votes.Like)
                 {
@@ -156,7 +156,7 @@ namespace Cytalio.Droid.Fragments
                 adapter.NotifyItemChanged(clickedDataPos);
 
                 // Reset so the same vote is not counted again on the next resume.
-                IdeaDetailsActivity2.NewVote = Votes.Nothing;
+                IdeaDetailsActivity2.NewVote = Votes.Null;
             }
         }
 

@@ -10,6 +10,7 @@ using Android.Views;
 using Android.Widget;
 using Cytalio.Droid.Tools;
 using Cytalio.Droid.Views;
+using De.Cketti.Mailto;
 using IP = Android.Support.V7.Preferences.Preference;
 using V7App = Android.Support.V7.App;
 

@@ -8,7 +8,6 @@ using Android.Widget;
 using Android.Runtime;
 using Newtonsoft.Json;
 using Cytalio.Droid.Adapters;
-using Cytalio.Models.Interface;
 using Cytalio.Droid.Viewholders;
 using Cytalio.Models.Api;
 

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Cytalio.Droid.Views;
 using Cytalio.Models.Api;
-using Cytalio.Models.Api.Comments;
-using Cytalio.Models.Api.Comments.CommentsData;
-using Cytalio.Models.Database;
-using Cytalio.Models.Database.Objects;
+using static Cytalio.Models.Api.Comments;
+using static Cytalio.Models.Api.Comments.CommentsData;
 
 namespace Cytalio.Droid.Presenters
 {

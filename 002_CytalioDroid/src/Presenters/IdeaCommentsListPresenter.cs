@@ -132,7 +132,7 @@ namespace Cytalio.Droid.Presenters
             }
             catch (Exception ex)
             {
-                Firebase.Crash.FirebaseCrash.Report(new Exception(
+                global::Firebase.Crash.FirebaseCrash.Report(new Exception(
                     $"{action.Method.Name} {action.Method.GetParameters()} {ex.Message}"));
                 ApiModelSuccessFailed("OnInvokeApiError", this, null);
             }

@@ -5,7 +5,6 @@ using Android.Widget;
 using Android.Support.V4.Widget;
 using Android.Views;
 using Cytalio.Models.Api;
-using Cytalio.ViewModels;
 
 namespace Cytalio.Droid.Presenters
 {

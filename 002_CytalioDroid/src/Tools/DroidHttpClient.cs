@@ -1,6 +1,5 @@
 using Cytalio.Models.Api;
 using Cytalio.Interfaces;
-using ModernHttpClient;
 using System.Net.Http;
 
 namespace Cytalio.Droid.Tools

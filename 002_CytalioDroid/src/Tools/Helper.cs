@@ -6,7 +6,6 @@ using System.IO;
 using System.Net;
 using Android.Content;
 using Android.Runtime;
-using ModernHttpClient;
 using Newtonsoft.Json;
 using Cytalio.Models.Api;
 

@@ -2,7 +2,7 @@ using Android.Content;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using Cytalio.Models.Api.Comments;
+using static Cytalio.Models.Api.Comments;
 
 namespace Cytalio.Droid.Viewholders
 {

@@ -9,7 +9,7 @@ using Android.Util;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
-using Cytalio.Models.Api.Comments;
+using static Cytalio.Models.Api.Comments;
 using System;
 using System.Linq;
 using System.Text;

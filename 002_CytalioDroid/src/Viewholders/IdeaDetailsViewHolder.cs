@@ -102,7 +102,7 @@ namespace Cytalio.Droid.Viewholders
 			// instance; its results are reported back to this holder through OutDataSource.
 			Vote = new Vote();
 			Vote.OutDataSource = this;
-			Vote.votes = Votes.None;
+			Vote.votes = Votes.Null;
 
 			animScale = AnimationUtils.LoadAnimation(ctx, Resource.Animation.scale_anim);
 		}
@@ -167,7 +167,7 @@ namespace Cytalio.Droid.Viewholders
 					if (!Vote.Like(model.id))
 					{
 						//сеть недоступна
-						Vote.votes = Votes.None;
+						Vote.votes = Votes.Null;
 						UserManager.NotAccessed(ctx as FragmentActivity);
 					}
 				};
@@ -184,7 +184,7 @@ namespace Cytalio.Droid.Viewholders
 					if (!Vote.Dislike(model.id))
 					{
 						//сеть недоступна
-						Vote.votes = Votes.None;
+						Vote.votes = Votes.Null;
 						UserManager.NotAccessed(ctx as FragmentActivity);
 					}
 				};
@@ -572,10 +572,15 @@ namespace Cytalio.Droid.Viewholders
 			((FragmentActivity)ctx).RunOnUiThread(() =>
 			{
 				Utils.showMessage(view, ctx.GetString(Resource.String.vote_error));
-				// On failure the local state falls back to None while the previously drawn thumbs
+				// On failure the local state falls back to Null while the previously drawn thumbs
 				// stay as they were.
-				Vote.votes = Votes.None;
+				Vote.votes = Votes.Null;
 			});
+		}
+
+		public object GetView()
+		{
+			return null;
 		}
 
 		#endregion
