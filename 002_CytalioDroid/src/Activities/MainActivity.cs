@@ -159,7 +159,7 @@ namespace Cytalio.Droid.Activities {
 			}
 			
 			// Retitles from whichever fragment is now in the container after a push or pop.
-			var fragment = SupportFragmentManager.FindFragmentById(Resource.Id.fragment_container) as IBaseView;
+			var fragment = SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as IBaseView;
 			if (fragment != null) {
 				setTitle(fragment.Title);
 			}

@@ -121,7 +121,7 @@ namespace Cytalio.Droid.Fragments
                     // Added to the back stack so Back returns from the idea list to the
                     // categories.
                     transaction
-                        .Replace(Resource.Id.container, fragment)
+                        .Replace(Resource.Id.content_frame, fragment)
                         .AddToBackStack(null)
                         .Commit();
                 }

@@ -14,19 +14,20 @@ namespace Cytalio.Droid.Viewholders {
         /// </summary>
         public static object createViewHolder(int layoutId, View view, Context ctx, IOnEventListener listener = null) {
             switch (layoutId) {
-                case Resource.Layout.item_category:
+                case Resource.Layout.element_category:
                     return new CategoryViewHolder(view, ctx);
-                case Resource.Layout.item_idea:
+                case Resource.Layout.element_idea:
                     return new IdeaViewHolder(view, ctx);
-                case Resource.Layout.item_nothing:
+                case Resource.Layout.element_empty_favorites:
                     return new FavEmptyViewHolder(view, ctx);
-                case Resource.Layout.item_comment:
+                case Resource.Layout.CommentItem:
+                case Resource.Layout.list_header_idea:
                     return new IdeaCommentsViewHolder(view, ctx, listener);
-                case Resource.Layout.item_comments_load:
+                case Resource.Layout.item_comment_preprev_loader:
                     return new IdeaCommentsDownloadViewHolder(view, ctx, listener);
-                case Resource.Layout.item_idea_details:
+                case Resource.Layout.comment_header:
                     return new IdeaDetailsViewHolder(view, ctx, null);
-                case Resource.Layout.item_category_ad:
+                case Resource.Layout.item_banner:
                     return new AdsViewHolder(view, ctx);
                 default: return new CategoryViewHolder(view, ctx);
             }
