@@ -133,6 +133,42 @@ namespace Cytalio.Droid.Activities
             }
         }
 
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.activity_idea_details);
+            logger = AppEventsLogger.NewLogger(this);
+            _bookmarks = new Bookmarks();
+
+            _toolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
+            SetSupportActionBar(_toolbar);
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+            SupportActionBar.SetDisplayShowHomeEnabled(true);
+            _appbar = FindViewById<AppBarLayout>(Resource.Id.appbar);
+            _collapsingBar = FindViewById<CollapsingToolbarLayout>(Resource.Id.collapsing_toolbar);
+            // The toolbar and status bar colours start transparent over the header image and
+            // follow the collapse through SetBarAlpha.
+            _abColor = new ColorDrawable(Resources.GetColor(Resource.Color.colorPrimary));
+            _sbColor = new ColorDrawable(Resources.GetColor(Resource.Color.colorPrimary));
+            _toolbar.Background = _abColor;
+            InitViews();
+            SetBarAlpha(0);
+
+            // A presenter kept across recreation is taken back; otherwise the idea id comes from
+            // the intent.
+            _ideaPresenter = PresenterManager.getInstance().restorePresenter(savedInstanceState) as IdeaDetailsPresenter
+                ?? CreateNewPresenter();
+            _commentsPresenter = new IdeaCommentsListPresenter(_ideaPresenter.Id);
+
+            _appbar.OffsetChanged += OnAppBarOffsetChanged;
+            _imageBookmark.Click += OnBookmarkIconClick;
+            _fab.Click += OnFabClick;
+            _imageShare.Click += OnShareClick;
+            _btnUpdate.Click += OnUpdateClick;
+            _btnSendComment.Click += OnSendCommentClick;
+            _etComment.TextChanged += OnCommentTextChanged;
+        }
+
         protected override void OnResume()
         {
 

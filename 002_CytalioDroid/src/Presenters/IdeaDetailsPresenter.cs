@@ -10,6 +10,7 @@ namespace Cytalio.Droid.Presenters
     public class IdeaDetailsPresenter : BasePresenter<IdeaDetailsModel, IIdeaDetailsView>
     {
         int id;
+        public int Id => id;
         private BookmarksDB FavoritesDB;
 
         public IdeaDetailsPresenter(int id) : base()
