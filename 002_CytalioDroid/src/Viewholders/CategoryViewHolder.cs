@@ -13,9 +13,9 @@ namespace Cytalio.Droid.Viewholders {
         }
 
         public void fill(CategoryDataModel model) {
-            // The category icon is looked up by the model id, so category 7 loads "cat_7.svg";
-            // Resource.Drawable.cat_55 is passed as the fallback drawable.
-            Tools.Utils.PutSvg(ctx, view, "cat_" + model.id.ToString() + ".svg", Resource.Drawable.cat_55);
+            // The category icon is looked up by the model id, so category 7 loads "cat_7.svg" into
+            // the row's cat_icon.
+            Tools.Utils.PutSvg(ctx, view, "cat_" + model.id.ToString() + ".svg", Resource.Id.cat_icon);
             ((TextView)view.FindViewById(Resource.Id.cat_title)).Text = model.title;
             // A null ideas count hides the counter entirely instead of showing an empty label.
             if (model.ideas != null) {

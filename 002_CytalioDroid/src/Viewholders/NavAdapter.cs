@@ -51,7 +51,7 @@ namespace Cytalio.Droid.Viewholders {
                 layout = inflater.Inflate(Resource.Layout.view_nav_item, parent, false);
             // Every field is set again on each call, because a recycled convertView still carries
             // the look of its previous row.
-            Tools.Utils.PutSvg(ctx, layout, "nav_" + position.ToString() + (items[position].highlighted ? "_hl" : "") + ".svg", Resource.Drawable.nav_0);
+            Tools.Utils.PutSvg(ctx, layout, "nav_" + position.ToString() + (items[position].highlighted ? "_hl" : "") + ".svg", Resource.Id.nav_icon);
             TextView text = (TextView)layout.FindViewById(Resource.Id.nav_text);
             text.Text = items[position].title;
             if (items[position].highlighted) {

@@ -51,7 +51,7 @@ namespace Cytalio.Droid.Viewholders {
 
         void userLoginedHeader() {
             view = inflater.Inflate(Resource.Layout.view_nav_header_logged, null, false);
-            Tools.Utils.PutSvg(ctx, view, "exit.svg", Resource.Drawable.exit);
+            Tools.Utils.PutSvg(ctx, view, "exit.svg", Resource.Id.exit_icon);
             view.FindViewById(Resource.Id.nav_header_exit).Click += new EventHandler(OnExitClick);
             if (Models.Api.CurrentUser.Photo != null) {
                 Glide.With(ctx).Load(Models.Api.CurrentUser.Photo).Apply(new RequestOptions()
