@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Java.Lang.Object: the managed peer of a Java object. Its Handle is its
-// entry in the stand-in's JNI handle table (Android.Runtime.JNIEnv), made on first use.
+// entry in the stand-in's JNI handle table (Android.Runtime.JNIEnv), made on first use. A peer built through
+// (IntPtr.Zero, ownership), as generated bindings do, keeps Handle zero until SetHandle gives it its Java object.
 using System;
 using Android.Runtime;
 
@@ -8,6 +9,7 @@ namespace Java.Lang
     public partial class Object : IJavaObject, IDisposable
     {
         IntPtr handle;
+        readonly bool awaitsJavaObject;
 
         public Object()
         {
@@ -15,18 +17,14 @@ namespace Java.Lang
 
         public Object(IntPtr handle, JniHandleOwnership transfer)
         {
+            awaitsJavaObject = handle == IntPtr.Zero;
             SetHandle(handle, transfer);
         }
 
-        public IntPtr Handle
-        {
-            get
-            {
-                if (handle == IntPtr.Zero)
-                    handle = JNIEnv.Register(this);
-                return handle;
-            }
-        }
+        public IntPtr Handle => handle != IntPtr.Zero || awaitsJavaObject ? handle : PeerHandle;
+
+        // The handle JNI marshalling uses (JValue, ToLocalJniHandle): made on first use in every case.
+        internal IntPtr PeerHandle => handle != IntPtr.Zero ? handle : (handle = JNIEnv.RegisterPeer(this));
 
         protected void SetHandle(IntPtr value, JniHandleOwnership transfer)
         {
