@@ -172,17 +172,29 @@ namespace Android.Support.V4.App
             if (executing) return false;
             bool any = false;
             executing = true;
-            try { while (pending.Count > 0) { pending.Dequeue()(); any = true; } }
+            try
+            {
+                while (true)
+                {
+                    Action next;
+                    lock (pending) { if (pending.Count == 0) break; next = pending.Dequeue(); }
+                    next();
+                    any = true;
+                }
+            }
             finally { executing = false; }
             return any;
         }
 
         internal void Enqueue(Action action)
         {
-            pending.Enqueue(action);
-            if (scheduled) return;
-            scheduled = true;
-            new Handler().PostDelayed(() => { scheduled = false; ExecutePendingTransactions(); }, 0);
+            lock (pending)
+            {
+                pending.Enqueue(action);
+                if (scheduled) return;
+                scheduled = true;
+            }
+            new Handler().PostDelayed(() => { lock (pending) scheduled = false; ExecutePendingTransactions(); }, 0);
         }
 
         int Target => activity.destroyed ? 0 : activity.resumed ? 3 : 2;
@@ -336,7 +348,6 @@ namespace Android.Support.V4.App
             return 0;
         }
 
-        public int CommitAllowingStateLoss() => Commit();
         public void CommitNow() { committed = true; fm.Run(this); }
     }
 

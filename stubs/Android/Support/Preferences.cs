@@ -119,8 +119,6 @@ namespace Android.Support.V7.Preferences
             OnCreatePreferences(savedInstanceState, Arguments?.GetString(ArgPreferenceRoot));
         }
 
-        public void AddPreferencesFromResource(int preferencesResId) => SetPreferencesFromResource(preferencesResId, null);
-
         public void SetPreferencesFromResource(int preferencesResId, string rootKey)
         {
             var root = (PreferenceScreen)Build(XDocument.Load(Resources.GetXml(preferencesResId)).Root);

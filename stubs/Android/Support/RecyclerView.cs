@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Android.App;
 using Android.Content;
 using Android.Graphics;
 using Android.Util;
@@ -18,14 +19,12 @@ namespace Android.Support.V7.Widget
 
         Adapter adapter;
         LayoutManager layout;
-        ItemAnimator animator = new DefaultItemAnimator();
         OnScrollListener scrollListener;
         readonly List<OnScrollListener> scrollListeners = new List<OnScrollListener>();
-        readonly List<ItemDecoration> decorations = new List<ItemDecoration>();
         internal readonly List<Helper.ItemTouchHelper> touchHelpers = new List<Helper.ItemTouchHelper>();
         readonly List<ViewHolder> holders = new List<ViewHolder>();
         readonly Dictionary<int, Stack<ViewHolder>> pool = new Dictionary<int, Stack<ViewHolder>>();
-        bool binding, dirty;
+        bool binding, dirty, resyncPosted;
 
         public RecyclerView(Context context) : base(context) { }
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -37,15 +36,12 @@ namespace Android.Support.V7.Widget
         public void SetLayoutManager(LayoutManager layout) { if (this.layout != null) this.layout.rv = null; this.layout = layout; if (layout != null) layout.rv = this; }
         public LayoutManager GetLayoutManager() => layout;
         public Adapter GetAdapter() => adapter;
-        public void SetItemAnimator(ItemAnimator animator) => this.animator = animator;
-        public ItemAnimator GetItemAnimator() => animator;
-        public void AddItemDecoration(ItemDecoration decor) => decorations.Add(decor);
-        public void RemoveItemDecoration(ItemDecoration decor) => decorations.Remove(decor);
+        public void SetItemAnimator(ItemAnimator animator) { }      // animations and decorations are not drawn
+        public void AddItemDecoration(ItemDecoration decor) { }
         public void SetItemViewCacheSize(int size) { }
         public void SetOnScrollListener(OnScrollListener listener) => scrollListener = listener;
         public void AddOnScrollListener(OnScrollListener listener) { if (listener != null) scrollListeners.Add(listener); }
         public void RemoveOnScrollListener(OnScrollListener listener) => scrollListeners.Remove(listener);
-        public void ClearOnScrollListeners() => scrollListeners.Clear();
 
         public void SetAdapter(Adapter adapter)
         {
@@ -60,7 +56,6 @@ namespace Android.Support.V7.Widget
             Resync();
         }
 
-        public ViewHolder GetChildViewHolder(View child) => holders.FirstOrDefault(h => h.ItemView == child);
         public int GetChildAdapterPosition(View child) => holders.FindIndex(h => h.ItemView == child);
         public int GetChildPosition(View child) => GetChildAdapterPosition(child);
         public ViewHolder FindViewHolderForAdapterPosition(int position) => position >= 0 && position < holders.Count ? holders[position] : null;
@@ -107,9 +102,16 @@ namespace Android.Support.V7.Widget
             => adapter.OnBindViewHolder(h, position, payloads ?? new List<Java.Lang.Object>());
 
         // Runs one change; nested changes made while binding, or a count that does not match, rebind everything.
+        // A change notified from another thread is bound on the UI thread later (as Android's layout pass does), all at once.
         void Change(Action action)
         {
             if (adapter == null) return;
+            if (!AndroidHost.IsUiThread && Android.OS.Looper.MainLooper != null)
+            {
+                lock (holders) { if (resyncPosted) return; resyncPosted = true; }
+                AndroidHost.RunOnUiThread(() => { lock (holders) resyncPosted = false; Resync(); });
+                return;
+            }
             if (binding) { dirty = true; return; }
             binding = true;
             try
@@ -269,16 +271,9 @@ namespace Android.Support.V7.Widget
 
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
-        public const int Horizontal = 0, Vertical = 1;
-
-        public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
-        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; ReverseLayout = reverseLayout; }
-
-        public int Orientation { get; set; }
-        public bool ReverseLayout { get; set; }
+        public LinearLayoutManager(Context context) { }
 
         public int FindFirstVisibleItemPosition() => ItemCount > 0 ? 0 : RecyclerView.NoPosition;
-        public int FindFirstCompletelyVisibleItemPosition() => FindFirstVisibleItemPosition();
         public int FindLastVisibleItemPosition() => ItemCount - 1;
         public int FindLastCompletelyVisibleItemPosition() => ItemCount - 1;
     }

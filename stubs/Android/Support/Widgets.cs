@@ -324,10 +324,7 @@ namespace Android.Support.Design.Widget
         public int Duration { get; set; }
         public bool IsShown => Current == this && !dismissed;
 
-        public Snackbar SetText(string text) { Text = text; return this; }
-        public Snackbar SetDuration(int duration) { Duration = duration; return this; }
         public Snackbar SetAction(string text, Action<View> listener) { ActionText = text; action = listener; return this; }
-        public Snackbar SetCallback(Callback callback) { callbacks.Clear(); return AddCallback(callback); }
         public Snackbar AddCallback(Callback callback) { if (callback != null) callbacks.Add(callback); return this; }
 
         public void Show()

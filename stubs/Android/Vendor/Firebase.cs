@@ -1,6 +1,6 @@
 // Stand-in for Firebase (Firebase.*: FirebaseApp, Iid, Messaging, Crash, Analytics): nothing is sent. One instance token
 // per install and the subscribed topics are kept in <DataDir>/firebase.txt; crash reports and analytics events are kept
-// in lists; the host delivers a push with FirebaseMessagingService.Deliver(new RemoteMessage(data)).
+// in lists; a push is delivered with FirebaseMessagingService.Deliver(new RemoteMessage(data)).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -80,13 +80,13 @@ namespace Firebase.Messaging
     {
         public virtual void OnMessageReceived(RemoteMessage message) { }
 
-        // The host receiving a push: the app's FirebaseMessagingService gets it on the UI looper.
+        // The host receiving a push: the app's FirebaseMessagingService gets it on a background thread, as from FCM; returns when handled.
         public static void Deliver(RemoteMessage message)
         {
-            var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (Exception) { return new Type[0]; } })
-                .FirstOrDefault(t => t.IsSubclassOf(typeof(FirebaseMessagingService)) && !t.IsAbstract)
+            var type = AndroidHost.TypesOf(AndroidHost.AppAssembly).FirstOrDefault(t => t.IsSubclassOf(typeof(FirebaseMessagingService)) && !t.IsAbstract)
                 ?? throw new InvalidOperationException("the app has no FirebaseMessagingService");
-            AndroidHost.RunOnUiThread(() => ((FirebaseMessagingService)AndroidHost.StartService(type)).OnMessageReceived(message));
+            var service = (FirebaseMessagingService)AndroidHost.CreateService(type);
+            System.Threading.Tasks.Task.Run(() => service.OnMessageReceived(message)).Wait();
         }
     }
 
