@@ -66,6 +66,20 @@ namespace Cytalio.Tests.App
             Until(() => Text("cat_title", 1) == "Производство", "the categories");
         }
 
+        /// <summary>
+        /// Signs in with the seed user through the app's sign-in dialog, on the foreground activity.
+        /// </summary>
+        protected static void SignIn(string email = "user@example.com", string password = "secret")
+        {
+            AndroidHost.Invoke(() => Cytalio.Droid.Fragments.SignInFragmentDialog.CreateDialog(null)
+                .Show(((Android.Support.V4.App.FragmentActivity)AndroidHost.ForegroundActivity).SupportFragmentManager, "dialog"));
+            Until(() => Shown("etEmail"), "the sign-in dialog");
+            AndroidHost.Type("etEmail", email);
+            AndroidHost.Type("etPass", password);
+            AndroidHost.Tap("btnSignIn");
+            Until(() => Models.Api.CurrentUser.UserActive && AndroidHost.ForegroundDialog == null, "the sign-in");
+        }
+
         protected static void Until(Func<bool> condition, string what)
         {
             Assert.True(AndroidHost.WaitUntil(condition, 15000), "waited for " + what + "\n" + AndroidHost.Screen()
