@@ -61,5 +61,23 @@ namespace Cytalio.Tests.App
             AndroidHost.Back();
             Until(() => AndroidHost.ForegroundActivity == null, "the app to close");
         }
+
+        [Fact]
+        public void AppRaterAsksOnTheFifthLaunchAndOpensTheStore()
+        {
+            StartPastTour();
+            AndroidHost.Invoke(() => AndroidHost.Application.GetSharedPreferences("apprater", Android.Content.FileCreationMode.Private).Edit()
+                .PutInt("launch_count", 3).PutLong("date_firstlaunch", System.DateTimeOffset.UtcNow.AddDays(-4).ToUnixTimeMilliseconds()).Apply());
+            StartAgain();
+            Until(() => AndroidHost.ForegroundActivity is MainActivity, "the main screen");
+            Assert.Null(AndroidHost.ForegroundDialog);
+            StartAgain();
+            Until(() => AndroidHost.ForegroundDialog != null, "the rate dialog");
+            AndroidHost.Tap("android:button1");
+            Until(() => AndroidHost.SentIntents.Exists(i => i.DataString == "market://details?id=ru.alnovio.cytalio"), "the store page");
+            StartAgain();
+            Until(() => AndroidHost.ForegroundActivity is MainActivity, "the main screen");
+            Assert.Null(AndroidHost.ForegroundDialog);
+        }
     }
 }
