@@ -2,13 +2,11 @@
 // server, points the app at it, starts the app's launcher activity and then plays the device: it
 // prints the screen and takes plain commands on stdin.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Threading;
-using System.Threading.Tasks;
 using Android.App;
 using Android.Support.V7.Widget;
 using Cytalio.StandIn.Server;
@@ -18,7 +16,7 @@ namespace Cytalio.Launcher
     public static class Program
     {
         const string Help = "commands: show | tap <id> [n] | longtap <id> [n] | text <shown text> | type <id> <text> | back | up | "
-            + "swipe <list-id> <n> | scroll <list-id> | push key=value... | open <url> | wait [ms] | quit";
+            + "swipe <list-id> <n> | page <pager-id> <n> | scroll <list-id> | refresh <id> | push key=value... | notification [n] | open <url> | wait [ms] | quit";
 
         [DllImport("libc")]
         static extern int setenv(string name, string value, int overwrite);
@@ -81,28 +79,34 @@ namespace Cytalio.Launcher
                 case "show": case "wait": return true;
                 case "tap": return AndroidHost.Tap(words[1], Arg(words, 2));
                 case "longtap": return AndroidHost.LongTap(words[1], Arg(words, 2));
-                case "text": return AndroidHost.TapText(string.Join(" ", words.Skip(1)));
+                case "text": // a shown text, or the action of the snackbar on screen ("Message: ... [action]")
+                    var text = string.Join(" ", words.Skip(1));
+                    return AndroidHost.TapText(text) || AndroidHost.Invoke(() =>
+                        Android.Support.Design.Widget.Snackbar.Current?.ActionText == text && Android.Support.Design.Widget.Snackbar.Current.PerformAction());
                 case "type": return AndroidHost.Type(words[1], string.Join(" ", words.Skip(2)));
                 case "back": AndroidHost.Back(); return true;
                 case "up": return AndroidHost.Up();
                 case "swipe": return AndroidHost.Invoke(() => (AndroidHost.FindView(words[1]) as RecyclerView)?.Swipe(Arg(words, 2)) ?? false);
+                case "page": return AndroidHost.Invoke(() => { var p = AndroidHost.FindView(words[1]) as Android.Support.V4.View.ViewPager; p?.SetCurrentItem(Arg(words, 2), true); return p != null; });
                 case "scroll": return AndroidHost.Invoke(() => { var list = AndroidHost.FindView(words[1]) as RecyclerView; list?.ScrollBy(0, 1000); return list != null; });
+                case "refresh": return AndroidHost.Invoke(() => { var r = AndroidHost.FindView(words[1]) as Android.Support.V4.Widget.SwipeRefreshLayout; r?.PerformRefresh(); return r != null; });
                 case "open": AndroidHost.OpenUrl(words[1]); return true;
-                case "push": Push(words.Skip(1).Select(w => w.Split('=', 2)).ToDictionary(p => p[0], p => p.Length > 1 ? p[1] : "")); return true;
+                case "push": Push(string.Join(" ", words.Skip(1))); return true;
+                case "notification": return AndroidHost.TapNotification(Arg(words, 1));
                 default: Console.WriteLine(Help); return false;
             }
         }
 
         /// <summary>
-        /// Delivers a data message to the app's messaging service, as the push service does: on a
-        /// background thread, to the [Service] whose intent filter takes MESSAGING_EVENT.
+        /// Delivers a push as FCM does: "key=value ..." is its data (a value may hold spaces), but title= and body= make
+        /// its notification part (shown in the tray when the app is in the background).
         /// </summary>
-        public static void Push(IDictionary<string, string> data)
+        static void Push(string line)
         {
-            var type = AndroidHost.AppAssembly.GetTypes().First(t => t.GetCustomAttributes<IntentFilterAttribute>()
-                .Any(f => f.Actions.Contains("com.google.firebase.MESSAGING_EVENT")));
-            var service = (global::Firebase.Messaging.FirebaseMessagingService)AndroidHost.CreateService(type);
-            Task.Run(() => service.OnMessageReceived(new global::Firebase.Messaging.RemoteMessage(data))).Wait();
+            var data = Regex.Matches(line, @"(\S+?)=(.*?)(?=\s+\S+=|$)").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+            data.Remove("title", out var title);
+            data.Remove("body", out var body);
+            global::Firebase.Messaging.FirebaseMessagingService.Deliver(new global::Firebase.Messaging.RemoteMessage(data, title, body));
         }
     }
 }

@@ -37,7 +37,11 @@ namespace Cytalio.Droid
 
         private void ImageClick(object sender, EventArgs ea)
         {
-
+            // Opens the gallery full screen at the page shown in the pager.
+            var bundle = new Android.OS.Bundle();
+            bundle.PutStringArrayList("urls", urls);
+            bundle.PutInt("position", ((ViewPager)((View)sender).Parent).CurrentItem);
+            ctx.StartActivity(new Intent(ctx, typeof(Activities.ImageFullscreenActivity)).PutExtras(bundle));
         }
 
         public override bool IsViewFromObject(View view, Java.Lang.Object @object)
@@ -55,6 +59,8 @@ namespace Cytalio.Droid
             // position runs from 0 to Count - 1. The placeholder shows until the image has loaded.
             Glide.With(ctx).Load(urls.ElementAt(position)).Apply(new Com.Bumptech.Glide.Request.RequestOptions().Placeholder(Resource.Drawable.sample_background_image)).Into(imageView);
             container.AddView(itemView);
+            if (pageLayout == Resource.Layout.idea_view_page)
+                itemView.Click += ImageClick;
             return itemView;
         }
 

@@ -37,6 +37,9 @@ namespace Cytalio.StandIn.Server
             store.Load(seed);
             var ads = Environment.GetEnvironmentVariable("CYTALIO_SHOWADS");
             if (!string.IsNullOrEmpty(ads)) store.ShowAds = ads;
+            store.TokensFile = Path.Combine(DataDir(dataDir), "tokens.txt");
+            if (File.Exists(store.TokensFile))
+                foreach (var line in File.ReadAllLines(store.TokensFile)) store.Tokens[line.Split(' ')[0]] = int.Parse(line.Split(' ')[1]);
 
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory, Args = new string[0] });
             builder.Logging.SetMinimumLevel(LogLevel.Warning);

@@ -100,10 +100,14 @@ namespace Cytalio.StandIn.Server
         internal Comment FindComment(int id) => Comments.FirstOrDefault(c => c.Id == id);
         internal int UserOf(string token) => token != null && Tokens.TryGetValue(token, out var id) ? id : 0;
 
+        /// <summary>Where tokens are also written, so a stored session outlives a restart (the launcher's data folder); null: memory only.</summary>
+        public string TokensFile;
+
         internal string Login(User u)
         {
             var token = Guid.NewGuid().ToString("N");
             Tokens[token] = u.Id;
+            if (TokensFile != null) File.AppendAllText(TokensFile, token + " " + u.Id + "\n");
             return token;
         }
 

@@ -32,10 +32,8 @@ namespace Cytalio.Droid.Activities {
 			var position = Intent.Extras.GetInt("position", 0);
 			pager.SetCurrentItem(position, false);
 
-			// The first title always shows 1 even when "position" opens a later page, until a page
-			// is selected.
 			SupportActionBar.Title = string.Format(GetString(Resource.String.image_position),
-				1, urls.Count);
+				position + 1, urls.Count);
 
 			pager.PageSelected += (sender, args) => {
 				// Pages are 0-based, titles 1-based: position 2 of 5 shows as 3 of 5.

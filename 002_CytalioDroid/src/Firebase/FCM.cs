@@ -161,7 +161,7 @@ namespace Cytalio.Droid.Firebase
 
 		public static void CreateNotification(Service service, RemoteMessage message)
         {
-            NotificationCompat.Builder notificationBuilder = new NotificationCompat.Builder(service)
+            NotificationCompat.Builder notificationBuilder = new NotificationCompat.Builder(service, FCM.CHANNEL_ID)
                 .SetSmallIcon(Resource.Drawable.ic_push_24dp)
                 .SetContentTitle(message.Data.ContainsKey("message-title") ? message.Data["message-title"] : service.GetString(Resource.String.app_name))
                 .SetContentText(message.Data.ContainsKey("message-body") ? message.Data["message-body"] : message.GetNotification().Body)

@@ -112,8 +112,8 @@ namespace Cytalio.Droid.Fragments
         }
         public bool OnEvent(EventName eventName, object data, int position = -1)
         {
-            // Signed-out users may only go back; every other action sends them to the login
-            // prompt.
+            // Signed-out users may only load more comments; every other action sends them to the
+            // login prompt.
             if (!Utils.CheckLogin() && eventName != EventName.LoadComments)
             {
                 UserManager.NotAccessed(activity);

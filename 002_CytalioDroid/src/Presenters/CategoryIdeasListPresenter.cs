@@ -39,6 +39,7 @@ namespace Cytalio.Droid.Presenters
             // A fresh Ideas object and page 1 make a refresh start from the first page again.
             Idea = new Ideas();
             page = 1;
+            isLoadingEnd = false;
             base.Refresh();
         }
 

@@ -43,7 +43,7 @@ namespace Cytalio.Droid.Viewholders {
 
         /// <summary>
         /// The icon name depends on position and highlight state: entry 2 while highlighted loads
-        /// "nav_2_hl.svg", with nav_0 as the fallback.
+        /// "nav_2_hl.svg" into the row's nav_icon.
         /// </summary>
         public override View GetView(int position, View convertView, ViewGroup parent) {
             View layout = convertView;

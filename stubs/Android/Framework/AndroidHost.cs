@@ -169,10 +169,11 @@ namespace Android.App
                 Android.App.Application.Context = app;
                 app.OnCreate();
                 ApplicationCreated?.Invoke(app);
-                var main = types.FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-                StartActivity(app, launchIntent ?? new Intent(Intent.ActionMain) { ComponentType = main }.AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask));
+                StartActivity(app, launchIntent ?? new Intent(Intent.ActionMain) { ComponentType = LauncherActivity }.AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask));
             });
         }
+
+        internal static Type LauncherActivity => TypesOf(AppAssembly).FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 
         // Finishes every activity and clears the host's state, so a test can Start again in the same process.
         // Application.Context stays set (background threads of the app may still use it) until the next Start replaces it.
@@ -403,8 +404,18 @@ namespace Android.App
             return true;
         });
 
+        // A tap on the index-th posted notification: its content intent is sent; an auto-cancel one goes away.
+        public static bool TapNotification(int index = 0)
+        {
+            PostedNotification n;
+            lock (Notifications) { n = Notifications.ElementAtOrDefault(index); if (n?.Notification.AutoCancel == true) Notifications.Remove(n); }
+            n?.Notification.ContentIntent?.Send();
+            return n != null;
+        }
+
         // Text dump: the foreground activity, its open dialog with its views, the activity's shown views (one per line, indented:
-        // "<id name> <Class> <text/state>"; views with neither id nor content are skipped), then the last toast/snackbar text.
+        // "<id name> <Class> <text/state>"; views with neither id nor content are skipped), then the last toast/snackbar text, the last intent
+        // sent to another app and the posted notifications.
         public static string Screen() => Invoke(() =>
         {
             var sb = new StringBuilder();
@@ -414,6 +425,8 @@ namespace Android.App
             if (d != null) { sb.AppendLine("Dialog: " + d.GetType().Name + (d.Title != null ? " \"" + d.Title + "\"" : "")); Dump(d.Window.DecorView, 1, sb); }
             if (a != null) { sb.AppendLine("Views:"); Dump(a.Window.DecorView, 1, sb); }
             if (LastMessage != null) sb.AppendLine("Message: " + LastMessage);
+            lock (SentIntents) if (SentIntents.Count > 0) sb.AppendLine("Sent to another app: " + SentIntents.Last());
+            lock (Notifications) foreach (var n in Notifications) sb.AppendLine("Notification " + n);
             return sb.ToString();
         });
 

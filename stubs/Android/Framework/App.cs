@@ -243,8 +243,14 @@ namespace Android.App
     public partial class NotificationManager : Java.Lang.Object
     {
         public void CreateNotificationChannel(NotificationChannel channel) { lock (AndroidHost.NotificationChannels) AndroidHost.NotificationChannels[channel.Id] = channel; }
+        // From Android O a notification needs a channel made before, else it is dropped (with a log line).
         public void Notify(int id, Notification notification)
         {
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O && !AndroidHost.NotificationChannels.ContainsKey(notification.ChannelId ?? ""))
+            {
+                lock (AndroidHost.Logcat) AndroidHost.Logcat.Add("E/NotificationService: No Channel found for " + notification);
+                return;
+            }
             lock (AndroidHost.Notifications)
             {
                 AndroidHost.Notifications.RemoveAll(n => n.Id == id);

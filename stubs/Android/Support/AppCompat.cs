@@ -24,13 +24,16 @@ namespace Android.Support.V7.App
         public void SetSupportActionBar(Toolbar toolbar) => actionBar = new ActionBar(this, toolbar);
     }
 
-    // Keeps the title and the home flags; a toolbar set as action bar shows the title.
+    // Keeps the title and the home flags; a toolbar set as action bar shows the title, the theme's bar
+    // shows it as the window's title.
     public class ActionBar : Java.Lang.Object
     {
         string title;
+        readonly Activity activity;
 
         internal ActionBar(Activity activity, Toolbar toolbar)
         {
+            this.activity = activity;
             Toolbar = toolbar;
             Title = toolbar?.Title ?? activity.Title;
         }
@@ -42,7 +45,7 @@ namespace Android.Support.V7.App
         public string Title
         {
             get => title;
-            set { title = value; if (Toolbar != null) Toolbar.Title = value; }
+            set { title = value; if (Toolbar != null) Toolbar.Title = value; else activity.Title = value; }
         }
 
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => DisplayHomeAsUpEnabled = showHomeAsUp;

@@ -15,7 +15,7 @@ namespace Android.Support.V7.Preferences
     public class Preference : Java.Lang.Object
     {
         internal TextView row;
-        internal string defaultValue;
+        internal string defaultValue, layout;
 
         public Preference(Context context) { Context = context; }
 
@@ -48,7 +48,7 @@ namespace Android.Support.V7.Preferences
         protected virtual void OnClick() { }
         internal virtual void Load() { }
         internal virtual string RowText => Summary == null ? Title : Title + "\n" + Summary;
-        internal void Refresh() { if (row != null) row.Text = RowText; }
+        internal virtual void Refresh() { if (row != null) row.Text = RowText; }
     }
 
     public class PreferenceGroup : Preference
@@ -92,7 +92,7 @@ namespace Android.Support.V7.Preferences
             else Checked = string.Equals(defaultValue, "true", StringComparison.OrdinalIgnoreCase);
         }
 
-        internal override string RowText => base.RowText + (Checked ? "  [on]" : "  [off]");
+        internal override void Refresh() { base.Refresh(); if (row is CompoundButton c) c.Checked = Checked; }
     }
 
     public class CheckBoxPreference : TwoStatePreference { public CheckBoxPreference(Context context) : base(context) { } }
@@ -143,6 +143,7 @@ namespace Android.Support.V7.Preferences
             p.Title = A("title");
             p.Summary = A("summary");
             p.defaultValue = A("defaultValue");
+            p.layout = A("layout");
             if (p is PreferenceGroup g) foreach (var c in e.Elements()) g.AddPreference(Build(c));
             p.Load();
             return p;
@@ -161,13 +162,16 @@ namespace Android.Support.V7.Preferences
         public void SetDivider(Drawable divider) { }
         public void SetDividerHeight(int height) { }
 
-        // A vertical list: a row per preference (category titles as plain rows); tapping a row clicks its preference.
+        // A vertical list: a row per preference (category titles as plain rows, a switch as a CompoundButton, android:layout inflated
+        // as given); tapping a row clicks its preference.
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             var list = new LinearLayout(Activity) { Orientation = Orientation.Vertical };
             foreach (var p in PreferenceScreen?.All ?? Enumerable.Empty<Preference>())
             {
-                var row = p.row = new TextView(Activity) { Text = p.RowText };
+                if (p.layout != null) { list.AddView(LayoutInflater.From(Activity).Inflate(Resources.GetIdentifier(p.layout.Substring(8), "layout", Activity.PackageName), list, false)); continue; }
+                var row = p.row = p is TwoStatePreference ? new CompoundButton(Activity) : new TextView(Activity);
+                p.Refresh();
                 if (!(p is PreferenceCategory)) row.Click += (s, e) => p.PerformClick();
                 list.AddView(row);
             }

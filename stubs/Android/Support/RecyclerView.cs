@@ -72,6 +72,10 @@ namespace Android.Support.V7.Widget
             foreach (var l in ls) l.OnScrollStateChanged(this, ScrollStateDragging);
             foreach (var l in ls) l.OnScrolled(this, dx, dy);
             foreach (var l in ls) l.OnScrollStateChanged(this, ScrollStateIdle);
+            // In a CoordinatorLayout the drag also scrolls its AppBarLayout (down collapses, up expands).
+            for (var p = Parent as View; p != null; p = p.Parent as View)
+                for (int i = 0; p is Android.Support.Design.Widget.CoordinatorLayout && i < ((ViewGroup)p).ChildCount; i++)
+                    if (((ViewGroup)p).GetChildAt(i) is Android.Support.Design.Widget.AppBarLayout bar) bar.ScrollTo(bar.VerticalOffset - dy);
         }
 
         // The user swiping the item at position away (direction ItemTouchHelper.Left/Right; 0 = the first allowed one).

@@ -1,6 +1,7 @@
 // Stand-in for Firebase (Firebase.*: FirebaseApp, Iid, Messaging, Crash, Analytics): nothing is sent. One instance token
 // per install and the subscribed topics are kept in <DataDir>/firebase.txt; crash reports and analytics events are kept
-// in lists; a push is delivered with FirebaseMessagingService.Deliver(new RemoteMessage(data)).
+// in lists; a push is delivered with FirebaseMessagingService.Deliver(new RemoteMessage(data)), a new token given with
+// FirebaseInstanceIdService.RefreshToken().
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,8 +35,10 @@ namespace Firebase
             var lines = System.IO.File.Exists(File) ? System.IO.File.ReadAllLines(File) : new string[0];
             token = lines.FirstOrDefault(l => l.Length > 0);
             foreach (var t in lines.Skip(1).Where(l => l.Length > 0)) topics.Add(t);
-            if (token == null) { token = Guid.NewGuid().ToString("N") + ":APA91b" + Guid.NewGuid().ToString("N"); Save(); }
+            if (token == null) NewToken();
         }
+
+        public static void NewToken() { lock (gate) { Load(); token = Guid.NewGuid().ToString("N") + ":APA91b" + Guid.NewGuid().ToString("N"); Save(); } }
 
         static void Save()
         {
@@ -48,6 +51,18 @@ namespace Firebase
         public static void Topic(string topic, bool subscribe)
         {
             lock (gate) { Load(); if (subscribe ? topics.Add(topic) : topics.Remove(topic)) Save(); }
+        }
+    }
+
+    // The app's [Service] for a Firebase event: made by the host and called on a background thread, as from FCM; returns when handled.
+    static class AppService
+    {
+        public static void Call<T>(Action<T> call) where T : Service
+        {
+            var type = AndroidHost.TypesOf(AndroidHost.AppAssembly).FirstOrDefault(t => t.IsSubclassOf(typeof(T)) && !t.IsAbstract)
+                ?? throw new InvalidOperationException("the app has no " + typeof(T).Name);
+            var service = (T)AndroidHost.CreateService(type);
+            System.Threading.Tasks.Task.Run(() => call(service)).Wait();
         }
     }
 }
@@ -63,6 +78,13 @@ namespace Firebase.Iid
     public class FirebaseInstanceIdService : Service
     {
         public virtual void OnTokenRefresh() { }
+
+        // FCM issuing the install a new token: the app's service is told.
+        public static void RefreshToken()
+        {
+            FirebaseStore.NewToken();
+            AppService.Call<FirebaseInstanceIdService>(s => s.OnTokenRefresh());
+        }
     }
 }
 
@@ -80,13 +102,17 @@ namespace Firebase.Messaging
     {
         public virtual void OnMessageReceived(RemoteMessage message) { }
 
-        // The host receiving a push: the app's FirebaseMessagingService gets it on a background thread, as from FCM; returns when handled.
+        // The host receiving a push: the app's FirebaseMessagingService gets it. With no activity shown (the app in the background), a message
+        // with a notification part goes to the tray instead; its tap starts the launcher activity with the data as extras.
         public static void Deliver(RemoteMessage message)
         {
-            var type = AndroidHost.TypesOf(AndroidHost.AppAssembly).FirstOrDefault(t => t.IsSubclassOf(typeof(FirebaseMessagingService)) && !t.IsAbstract)
-                ?? throw new InvalidOperationException("the app has no FirebaseMessagingService");
-            var service = (FirebaseMessagingService)AndroidHost.CreateService(type);
-            System.Threading.Tasks.Task.Run(() => service.OnMessageReceived(message)).Wait();
+            var n = message.GetNotification();
+            if (n == null || AndroidHost.ForegroundActivity != null) { AppService.Call<FirebaseMessagingService>(s => s.OnMessageReceived(message)); return; }
+            var extras = new Bundle();
+            foreach (var kv in message.Data) extras.PutString(kv.Key, kv.Value);
+            var intent = new Intent(Intent.ActionMain) { ComponentType = AndroidHost.LauncherActivity }.AddCategory(Intent.CategoryLauncher).PutExtras(extras);
+            var tray = new Android.App.Notification { Title = n.Title, Text = n.Body, AutoCancel = true, ContentIntent = PendingIntent.GetActivity(Application.Context, 0, intent, PendingIntentFlags.OneShot) };
+            lock (AndroidHost.Notifications) AndroidHost.Notifications.Add(new AndroidHost.PostedNotification(-1, tray));
         }
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the YouTube Android Player API (Com.Google.Android.Youtube.Player): the support fragment initialises
-// once its view exists and hands out a player that keeps the cued video id and the fullscreen flag.
+// once its view exists and hands out a player that keeps the cued video id and the fullscreen flag;
+// a tap on the player's view is its fullscreen button.
 using System;
 using Android.App;
 using Android.Content;
@@ -64,6 +65,7 @@ namespace Com.Google.Android.Youtube.Player
         public void SetFullscreen(bool fullscreen)
         {
             Fullscreen = fullscreen;
+            if (view != null) view.Text = "YouTube video " + CuedVideoId + (fullscreen ? " (full screen)" : "");
             fullscreenListener?.OnFullscreen(fullscreen);
         }
     }
@@ -94,6 +96,7 @@ namespace Com.Google.Android.Youtube.Player
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             Player.view = new TextView(Activity) { Text = Player.CuedVideoId == null ? "YouTube" : "YouTube video " + Player.CuedVideoId };
+            Player.view.Click += (s, e) => Player.SetFullscreen(!Player.Fullscreen);
             if (pending != null) Post();
             return Player.view;
         }

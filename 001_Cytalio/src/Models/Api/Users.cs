@@ -171,9 +171,9 @@ namespace Cytalio.Models.Api
 
         public void ApiModelSuccessResult(object result, object modelSender, object lastResult)
         {
-            Dictionary<string, object> dictionary = (result as ApiResponse).data as Dictionary<string, object>;
+            Dictionary<string, object> dictionary = (result as ApiResponse)?.data as Dictionary<string, object>;
 
-            if (dictionary.ContainsKey("error"))
+            if (dictionary != null && dictionary.ContainsKey("error"))
             {
                 if (dictionary["error"].ToString() == "not_login")
                 {
