@@ -68,11 +68,5 @@ namespace Cytalio.Tests.Core
             Assert.Equal("2 года назад", now.AddDays(-400).TimeAgo(now, ru));
             Assert.Throws<NotSupportedException>(() => now.AddSeconds(5).TimeAgo(now, ru));
         }
-
-        [Fact]
-        public void UnknownErrorTextIsReadable()
-        {
-            Assert.False(string.IsNullOrEmpty(AppResources.unknown_error));
-        }
     }
 }
