@@ -11,7 +11,6 @@ namespace Cytalio.Droid.Adapters
     /// </summary>
     public class AdViewCallbackListener : AdListener
     {
-        private readonly Context _ctx;
         private readonly bool _logErrors;
 
         public Action AdLoadedAction { get; set; }
@@ -19,7 +18,6 @@ namespace Cytalio.Droid.Adapters
 
         public AdViewCallbackListener(Context ctx, bool logErrors)
         {
-            _ctx = ctx;
             _logErrors = logErrors;
         }
 

@@ -15,7 +15,7 @@ namespace Cytalio.Droid.Tools
         const int DaysUntilPrompt = 3;
         const int LaunchesUntilPrompt = 5;
 
-        public static IMarket Market = new GooglePlayMarket();
+        static readonly IMarket Market = new GooglePlayMarket();
 
         public static void app_launched(Context context)
         {

@@ -1,21 +1,13 @@
-// Stand-in for Mono.Android's Java.Security.MessageDigest: java.security.MessageDigest over .NET's IncrementalHash.
+// Stand-in for Mono.Android's Java.Security.MessageDigest: the digest Glide transformations feed
+// their cache key to (Update only; the stand-in's Glide reads no key back).
 using System.Security.Cryptography;
 
 namespace Java.Security
 {
     public partial class MessageDigest : Java.Lang.Object
     {
-        readonly IncrementalHash hash;
-        protected MessageDigest(string algorithm)
-        {
-            var name = algorithm.Replace("-", "").ToUpperInvariant();
-            hash = IncrementalHash.CreateHash(name == "MD5" ? HashAlgorithmName.MD5 : name == "SHA1" ? HashAlgorithmName.SHA1
-                : name == "SHA256" ? HashAlgorithmName.SHA256 : name == "SHA512" ? HashAlgorithmName.SHA512
-                : throw new Java.Lang.Exception("java.security.NoSuchAlgorithmException: " + algorithm));
-        }
+        readonly IncrementalHash hash = IncrementalHash.CreateHash(HashAlgorithmName.SHA256);
 
-        public static MessageDigest GetInstance(string algorithm) => new MessageDigest(algorithm);
         public void Update(byte[] input) => hash.AppendData(input);
-        public byte[] Digest() => hash.GetHashAndReset();
     }
 }
