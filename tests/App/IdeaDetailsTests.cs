@@ -53,6 +53,8 @@ namespace Cytalio.Tests.App
                 "Цифры приблизительные и зависят от города.", "Выручка: 300 000 ₽ в месяц", "владелец трёх кофеен", "Похожая идея: мини-пекарня" })
                 Assert.True(OnScreen(text), text);
             Assert.Contains("/img/101/anim.gif", AndroidHost.Screen());
+            Assert.True(AndroidHost.TapText("Похожая идея: мини-пекарня"));
+            Until(() => Details != null && Text("ideaTitle") == "Мини-пекарня", "the linked idea");
         }
 
         [Fact]

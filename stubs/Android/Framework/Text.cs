@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Text (spans, Html.FromHtml as plain text, TextChangedEventArgs) with .Style, .Method and .Util.
+// Stand-in for Mono.Android's Android.Text (spans, Html.FromHtml as plain text with its links' URL spans, TextChangedEventArgs) with .Style, .Method and .Util.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -35,7 +35,7 @@ namespace Android.Text
         public ISpannable NewSpannable(Java.Lang.ICharSequence source) => new SpannableString(source?.ToString());
     }
 
-    // HTML to its text: <br> and block ends become new lines, tags dropped, entities decoded.
+    // HTML to its text: <br> and block ends become new lines, tags dropped, entities decoded; each <a href> becomes a URLSpan.
     public static partial class Html
     {
         public static ISpanned FromHtml(string source) => FromHtml(source, FromHtmlOptions.ModeLegacy);
@@ -44,8 +44,10 @@ namespace Android.Text
             var s = Regex.Replace(source ?? "", @"\s+", " ");
             s = Regex.Replace(s, @"<br\s*/?>", "\n", RegexOptions.IgnoreCase);
             s = Regex.Replace(s, @"</(p|div|h[1-6]|li)>", "\n\n", RegexOptions.IgnoreCase);
-            s = Regex.Replace(s, @"<[^>]*>", "");
-            return new SpannableString(WebUtility.HtmlDecode(s).Trim('\n'));
+            var result = new SpannableString(WebUtility.HtmlDecode(Regex.Replace(s, @"<[^>]*>", "")).Trim('\n'));
+            foreach (Match a in Regex.Matches(s, @"<a\s[^>]*href\s*=\s*[""']([^""']*)[""']", RegexOptions.IgnoreCase))
+                result.SetSpan(new Style.URLSpan(WebUtility.HtmlDecode(a.Groups[1].Value)), 0, result.ToString().Length, SpanTypes.ExclusiveExclusive);
+            return result;
         }
     }
 
@@ -61,6 +63,14 @@ namespace Android.Text
 
 namespace Android.Text.Style
 {
+    // A link: a tap on it sends ACTION_VIEW with its URL from the view's context.
+    public partial class URLSpan : Java.Lang.Object
+    {
+        public URLSpan(string url) { URL = url; }
+        public string URL { get; }
+        public virtual void OnClick(Android.Views.View widget) => widget.Context.StartActivity(new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(URL)));
+    }
+
     public partial class StyleSpan : Java.Lang.Object
     {
         public StyleSpan(TypefaceStyle style) { Style = style; }
@@ -79,6 +89,7 @@ namespace Android.Text.Method
     public interface IMovementMethod : IJavaObject { }
     public interface IKeyListener : IJavaObject { }
 
+    // Set on a TextView, makes it take taps; a tap opens the first URLSpan of its text.
     public partial class LinkMovementMethod : Java.Lang.Object, IMovementMethod
     {
         public static IMovementMethod Instance { get; } = new LinkMovementMethod();

@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Widget text and image views: TextView/EditText/Button keep text, hint, error, colours;
+// Stand-in for Mono.Android's Android.Widget text and image views: TextView/EditText/Button keep text, hint, error, colours (a tap on a LinkMovementMethod text opens its link);
 // CompoundButton/RadioButton keep checked; ImageView keeps what was set (resource, drawable, bitmap, URL); Toast.
 using System;
 using System.Linq;
@@ -55,8 +55,19 @@ namespace Android.Widget
         public string Error { get; set; }
         public Typeface Typeface { get; private set; }
         public bool LinksClickable { get; set; }
-        public IMovementMethod MovementMethod { get; set; }
+        IMovementMethod movementMethod;
+        public IMovementMethod MovementMethod { get => movementMethod; set { movementMethod = value; if (value != null) Clickable = true; } }
         public IKeyListener KeyListener { get; set; }
+
+        public override bool PerformClick()
+        {
+            if (MovementMethod is LinkMovementMethod && formatted is SpannableString s && s.Spans.OfType<Android.Text.Style.URLSpan>().FirstOrDefault() is Android.Text.Style.URLSpan link)
+            {
+                link.OnClick(this);
+                return true;
+            }
+            return base.PerformClick();
+        }
 
         public void SetTextColor(Color color) { }
         public void SetTextSize(ComplexUnitType unit, float size) { }
