@@ -77,6 +77,8 @@ namespace Cytalio.Droid
             // The counter starts at 0, so ids start at 1 and each save gets a new key for Add.
             long id = currentId.IncrementAndGet();
             presenters.Add(id, presenter);
+            // A presenter not restored within expirationValue seconds is dropped.
+            new Handler(Looper.MainLooper).PostDelayed(() => presenters.Remove(id), expirationValue * 1000L);
             // outState must not be null.
             outState.PutLong(SIS_KEY_PRESENTER_ID, id);
         }

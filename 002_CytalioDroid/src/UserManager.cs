@@ -50,7 +50,7 @@ namespace Cytalio.Droid
                 CurrentUser.Token = prefs.GetString("user_token", null);
                 CurrentUser.PushToken = prefs.GetString("user_pushtoken", null);
                 var refreshedToken = FirebaseInstanceId.Instance.Token;
-                if ((refreshedToken != null) || (CurrentUser.PushToken == null) || (!CurrentUser.PushToken.Equals(refreshedToken)))
+                if (refreshedToken != null && (CurrentUser.PushToken == null || !CurrentUser.PushToken.Equals(refreshedToken)))
                 {
                     Firebase.FCM.SendTokenToServer(ctx, refreshedToken);
                 }

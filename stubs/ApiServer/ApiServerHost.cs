@@ -161,9 +161,9 @@ namespace Cytalio.StandIn.Server
                 return new Dictionary<string, object> { ["idea"] = s.IdeaJson(i, r.Uid, r.Base), ["tpl"] = s.Tpl(i, r.Base) };
             });
 
-            get("/login", r =>
+            post("/login", r =>
             {
-                var u = s.Users.FirstOrDefault(x => string.Equals(x.Email, r.Q("email").Trim(), StringComparison.OrdinalIgnoreCase) && x.Pass == r.Q("pass"));
+                var u = s.Users.FirstOrDefault(x => string.Equals(x.Email, r.Q("email").Trim(), StringComparison.OrdinalIgnoreCase) && x.Pass == r.F("pass"));
                 return u == null ? new { error_login = "wrong_email_or_password" } : (object)new { token = s.Login(u) };
             });
 

@@ -23,6 +23,10 @@ namespace Cytalio.Tests.App
         static string Row(string text, int id) => AndroidHost.Invoke(() =>
             List.ViewHolders.Skip(1).ElementAt(Rows().IndexOf(text)).ItemView.FindViewById<TextView>(id).Text);
 
+        // The like and dislike icons of a comment row.
+        static string Icons(string text) => AndroidHost.Invoke(() => string.Join("", new[] { Id.image_like, Id.image_dislike }.Select(id =>
+            List.ViewHolders.Skip(1).ElementAt(Rows().IndexOf(text)).ItemView.FindViewById<ImageView>(id).ScreenDescription().Trim())));
+
         // The index among the shown views of a comment row (layer_comment, tv_answer, image_like) or
         // of a loader row (tv_load_comments), for the row at this index.
         static int Nth(int row, bool loader = false) => Rows().Take(row).Count(r => (r == "+") == loader);
@@ -125,6 +129,9 @@ namespace Cytalio.Tests.App
             AndroidHost.Tap("tv_answer", Nth(root));
             AndroidHost.Type("comment_edit", "Оле, ");
             Assert.Equal(" ", Text("comment_edit"));
+            AndroidHost.Tap("tv_answer", Nth(root));
+            AndroidHost.Type("comment_edit", "");
+            Assert.Equal("", Text("comment_edit"));
             Send("Просто так");
             Assert.Equal("Просто так", Rows().Last());
             Delete("Олег, спасибо");
@@ -156,8 +163,10 @@ namespace Cytalio.Tests.App
             Open(true);
             const string other = "А сколько стоит фургон? [20]";
             int score = int.Parse(Row(other, Id.tv_comment_rating));
+            Assert.Equal("[like_notouch][dislike_notouch_red]", Icons(other));
             AndroidHost.Tap("image_like", Nth(other));
             Until(() => Row(other, Id.tv_comment_rating) == (score + 1).ToString(), "the new score");
+            Assert.Equal("[like_touch_red][dislike_notouch_red]", Icons(other));
             AndroidHost.Tap("image_like", Nth(other));
             Assert.Equal("Вы уже оценили этот комментарий", AndroidHost.LastMessage);
             AndroidHost.Tap("image_like", Nth("Отличная идея, сам думал об этом. [25]"));

@@ -92,14 +92,18 @@ namespace Cytalio.Tests.App
             StartSignedOutWithNoLocalBookmarks();
             SignIn("maria@example.com", "secret4");
             BookmarkOnDetails(1, Tea);
+            BookmarkOnDetails(0, School);
             Assert.Empty(LocalIds());
             OpenFavorites(Tea);
-            Assert.True(Swipe(Rows().ToList().IndexOf(Tea)));
+            Assert.True(Swipe(Rows().ToList().IndexOf(School)));
+            // A reload before the delete binds the swiped row's holder to another idea.
+            AndroidHost.Invoke(() => ((Android.Support.V4.Widget.SwipeRefreshLayout)AndroidHost.FindView("list_container")).PerformRefresh());
+            Until(() => Rows().Length == 2, "the reloaded favourites");
             Thread.Sleep(3500);
             AndroidHost.Tap("nav_text", 0);
             AndroidHost.Tap("nav_text", 2);
-            Until(() => Shown("ic_star") || Rows().Length > 0, "the server's favourites");
-            Assert.DoesNotContain(Tea, Rows());
+            Until(() => Rows().SequenceEqual(new[] { Tea }), "the server's favourites without " + School);
+            AndroidHost.Invoke(() => new FavoriteIdeasListPresenter().removeFavoriteById(402));
         }
 
         [Fact]

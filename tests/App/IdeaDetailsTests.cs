@@ -116,6 +116,11 @@ namespace Cytalio.Tests.App
             Open(6, false);
             Assert.Equal((int.Parse(dislikes) + 1).ToString(), Text("tvDislike"));
             Assert.True(Icon("ivDislike").Contains("brown"), AndroidHost.Screen());
+            AndroidHost.Online = false;
+            AndroidHost.Tap("llLikeContainer");
+            Until(() => AndroidHost.LastMessage == "Войдите, чтобы голосовать", "the failed vote");
+            Assert.Equal((int.Parse(dislikes) + 1).ToString(), Text("tvDislike"));
+            AndroidHost.Online = true;
         }
 
         [Fact]

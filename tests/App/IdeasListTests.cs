@@ -85,8 +85,15 @@ namespace Cytalio.Tests.App
             Until(() => Count("tvTitle") == 10, "the first page again");
             Scroll();
             Until(() => Count("tvTitle") == 20, "the second page again");
+            // Leaving while a failed page waits to tell of it: the message is dropped.
+            int errors = AndroidHost.Errors.Count;
+            AndroidHost.Online = false;
+            Scroll();
+            AndroidHost.Online = true;
             AndroidHost.Back();
             Until(() => Text("cat_title", 1) == "Производство" && Title() == "Категории", "the categories");
+            System.Threading.Thread.Sleep(3500);
+            Assert.Equal(errors, AndroidHost.Errors.Count);
         }
 
         [Fact]

@@ -31,6 +31,9 @@ namespace Cytalio.Tests.App
             int mark = ApiServerHost.Store.Pushes.Count;
             StartPastTour();
             mark = UntilSaved(mark, "", FirebaseInstanceId.Instance.Token);
+            StartAgain();
+            Until(() => Text("cat_title", 1) == "Производство", "the categories");
+            Assert.Equal(mark, ApiServerHost.Store.Pushes.Count);
             SignIn();
             mark = UntilSaved(mark, CurrentUser.Token, FirebaseInstanceId.Instance.Token);
             var old = FirebaseInstanceId.Instance.Token;
@@ -44,13 +47,14 @@ namespace Cytalio.Tests.App
         public void MessageNotificationOpensTheIdeaOrElseTheSplash()
         {
             StartPastTour();
+            FirebaseMessagingService.Deliver(new RemoteMessage(NewIdea(302, "Выгул собак")));
             FirebaseMessagingService.Deliver(new RemoteMessage(NewIdea(301, "Химчистка обуви")));
             var posted = AndroidHost.Notifications.Single().Notification;
             Assert.Equal(("Новая идея", "Химчистка обуви"), (posted.Title, posted.Text));
             Assert.True(AndroidHost.TapNotification());
             UntilIdeaShown("Химчистка обуви");
-            FirebaseMessagingService.Deliver(new RemoteMessage(new Dictionary<string, string> { ["message-type"] = "news", ["message-body"] = "Привет" }));
-            AndroidHost.TapNotification();
+            FirebaseMessagingService.Deliver(new RemoteMessage(new Dictionary<string, string> { ["message-type"] = "news" }));
+            Assert.True(AndroidHost.TapNotification());
             Until(() => AndroidHost.ForegroundActivity is MainActivity m && m.Intent.Extras?.GetString("data") != null, "the splash, then the categories");
         }
 

@@ -72,6 +72,7 @@ namespace Cytalio.Tests.Core
             Assert.Equal(AppResources.unknown_error, ErrorOf(HttpStatusCode.InternalServerError, "{\"name\":\"ignored\"}"));
             Assert.Equal(AppResources.unknown_error, ErrorOf(HttpStatusCode.OK, "not json"));
             Assert.Equal("Нет доступа", ErrorOf(HttpStatusCode.OK, "{\"errorCode\":\"3\",\"errorMessage\":\"Нет доступа\"}"));
+            Assert.Null(ErrorOf(HttpStatusCode.NoContent, ""));
         }
     }
 }

@@ -40,8 +40,24 @@ namespace Cytalio.Tests.Core
             ideas.ApiModelSuccessResult(Answer(new Dictionary<string, object> { { "error", "not_found" } }), ideas, null);
             Assert.True(ideas.isLoadingEnd);
             Assert.Null(sink.Error);
+            sink.Result = "none";
             ideas.ApiModelSuccessResult(Answer(new Dictionary<string, object> { { "error", "boom" } }), ideas, null);
             Assert.NotNull(sink.Error);
+            Assert.Equal("none", sink.Result);
+        }
+
+        [Fact]
+        public void CommentsFirstPageWithoutDataFailsAndLoaderRowsAreNotFoundById()
+        {
+            var sink = new Sink();
+            var comments = new Comments { OutDataSource = sink };
+            comments.ApiModelSuccessResult(Answer(new Dictionary<string, object>()), comments, null);
+            Assert.Equal(Comments.GetHandlerError, sink.Error);
+            Assert.Empty(comments.CurrentCommentsData.comments);
+            comments.ApiModelSuccessResult(Answer(new Dictionary<string, object> { { "comments", new[]
+                { new { id = 5, tree = 5, id_object = 1, id_status = 2, body = "root", active_count = 3, current_offset = 1 } } } }), comments, null);
+            Assert.Equal(2, comments.CurrentCommentsData.comments.Count);
+            Assert.Equal("root", comments.GetCommentFromId(5).body);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace TimeAgo
             if (ts.Days > 30) /*MOUNTH*/
             {
                 int counter = ts.Days / 30;
-                if (ts.Days % 31 != 0)
+                if (ts.Days % 30 != 0)
                     counter += 1;
                 return GetWord(counter, TimeForm.MOUNTH, timeFormatStrings);
             }

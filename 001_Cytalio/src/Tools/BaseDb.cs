@@ -26,7 +26,8 @@ namespace Cytalio.Tools
         {
             lock (_lock)
             {
-                return Connection.Table<T>();
+                // Read here, under the lock, and not later when the caller enumerates it.
+                return Connection.Table<T>().ToList();
             }
         }
 

@@ -532,8 +532,9 @@ namespace Cytalio.Droid.Activities
                     if (e.BeforeCount > e.AfterCount)
                     {
                         // Count is how long the damaged prefix is now. For example, with the name
-                        // "Anna" (4) and one character deleted, count is 4 - 1 = 3.
-                        count = f_name.Length - (e.BeforeCount - e.AfterCount);
+                        // "Anna" (4) and one character deleted, count is 4 - 1 = 3; deleting more
+                        // than the name leaves none of it, 0.
+                        count = Math.Max(0, f_name.Length - (e.BeforeCount - e.AfterCount));
                     }
                     else
                     {

@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Widget;
 using Android.Support.V4.App;
+using Android.Support.V4.Content;
 
 using Android.Net;
 
@@ -164,14 +165,14 @@ namespace Cytalio.Droid.Firebase
             NotificationCompat.Builder notificationBuilder = new NotificationCompat.Builder(service, FCM.CHANNEL_ID)
                 .SetSmallIcon(Resource.Drawable.ic_push_24dp)
                 .SetContentTitle(message.Data.ContainsKey("message-title") ? message.Data["message-title"] : service.GetString(Resource.String.app_name))
-                .SetContentText(message.Data.ContainsKey("message-body") ? message.Data["message-body"] : message.GetNotification().Body)
+                .SetContentText(message.Data.ContainsKey("message-body") ? message.Data["message-body"] : message.GetNotification()?.Body)
                 .SetAutoCancel(true)
                 .SetGroupSummary(false);
 
             if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
                 {
                 notificationBuilder.SetSmallIcon(Resource.Drawable.ic_push_24dp);
-                notificationBuilder.SetColor(service.GetColor(Resource.Color.colorPrimary));
+                notificationBuilder.SetColor(ContextCompat.GetColor(service, Resource.Color.colorPrimary));
                 notificationBuilder.SetColorized(true);
             } else {
                 notificationBuilder.SetSmallIcon(Resource.Drawable.ic_idea_notify);
@@ -186,7 +187,7 @@ namespace Cytalio.Droid.Firebase
             {
                 activityIntent = new Intent(service, typeof(IdeaDetailsActivity2));
                 ideaDataBundle.PutInt("id", int.Parse(message.Data["bizidea-id"]));
-                ideaDataBundle.PutString("idea_name", message.Data["message-body"]);
+                ideaDataBundle.PutString("idea_name", message.Data.ContainsKey("message-body") ? message.Data["message-body"] : null);
                 activityIntent.PutExtras(ideaDataBundle);
             }
 
@@ -195,8 +196,9 @@ namespace Cytalio.Droid.Firebase
                 activityIntent = new Intent(service, typeof(SplashActivity));
             }
             activityIntent.AddFlags(ActivityFlags.ClearTop);
-            // Request code 0 with OneShot: the pending intent can be used only once.
-            PendingIntent pendingIntent = PendingIntent.GetActivity(service, 0, activityIntent, PendingIntentFlags.OneShot);
+            // Request code 0 with OneShot: the pending intent can be used only once. UpdateCurrent
+            // gives one still unused the extras of this message.
+            PendingIntent pendingIntent = PendingIntent.GetActivity(service, 0, activityIntent, PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent);
 
             notificationBuilder.SetContentIntent(pendingIntent);
             

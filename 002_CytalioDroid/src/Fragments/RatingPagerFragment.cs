@@ -78,8 +78,8 @@ namespace Cytalio.Droid.Fragments
                     mTabHost.TabWidget.FocusCurrentTab(page);
                 }
             };
-            // The activity's fragment manager is used here instead of the child manager.
-            adapter = new MyFragmentPagerAdapter(((FragmentActivity)activity).SupportFragmentManager);
+            // The pages are this fragment's children, so they are kept and restored with it.
+            adapter = new MyFragmentPagerAdapter(ChildFragmentManager);
             viewPager.Adapter = adapter;
 
             return view;

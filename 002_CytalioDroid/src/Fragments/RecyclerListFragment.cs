@@ -122,10 +122,10 @@ namespace Cytalio.Droid.Fragments
 
         public override void showLoading()
         {
-                // The spinner is stopped because the full-screen loading view replaces it.
-                swipeContainer.Refreshing = false;
                 activity?.RunOnUiThread(() =>
                 {
+                    // The spinner is stopped because the full-screen loading view replaces it.
+                    swipeContainer.Refreshing = false;
                     animator.DisplayedChild = POSITION_LOADING;
                 });
 
@@ -156,6 +156,9 @@ namespace Cytalio.Droid.Fragments
                 new Android.OS.Handler().PostDelayed
                     (() =>
                     {
+                        // The screen may have been left during the delay.
+                        if (!IsAdded)
+                            return;
                         ((RecyclerListAdapter<T>)recyclerView.GetAdapter()).SetLoadingMoreEnabled(false);
                      Utils.showMessage(bq, GetString(Resource.String.sign_in_error_main));
                     }, activity.Resources.GetInteger(Resource.Integer.snackbar_time));

@@ -214,8 +214,8 @@ namespace Cytalio.Droid.Fragments
         public void ApiModelSuccessResult(object result, object modelSender, object lastResult)
         {
             // API callbacks can come on a background thread, and views may only be touched on the
-            // UI thread.
-            Activity.RunOnUiThread(() =>
+            // UI thread. Null-conditional because the dialog may already be detached.
+            Activity?.RunOnUiThread(() =>
             {
                 HideLoad();
                 if (CurrentUser.Token != null)

@@ -18,6 +18,7 @@ namespace Cytalio.Droid.Presenters
     {
         private Ideas Idea = new Ideas();
         private Bookmarks bookmarks = new Bookmarks();
+        private ItemTouchHelper touchHelper;
 
         public FavoriteIdeasListPresenter() : base(true)
         {
@@ -26,7 +27,7 @@ namespace Cytalio.Droid.Presenters
         protected override void loadData()
         {
             bookmarks.Get(this);
-            // The swipe helper is attached on every load, so each reload adds another helper.
+            // The swipe helper is attached again on every load; the one before is detached.
             setSwipeToDelete();
         }
 
@@ -44,7 +45,9 @@ namespace Cytalio.Droid.Presenters
 
         public void setSwipeToDelete()
         {
-            new ItemTouchHelper(new Callback(0, ItemTouchHelper.Left, this.View().getRecyclerView(), this)).AttachToRecyclerView(View().getRecyclerView());
+            touchHelper?.AttachToRecyclerView(null);
+            touchHelper = new ItemTouchHelper(new Callback(0, ItemTouchHelper.Left, this.View().getRecyclerView(), this));
+            touchHelper.AttachToRecyclerView(View().getRecyclerView());
         }
 
         private class MySnackbarCallback : Snackbar.Callback
@@ -131,7 +134,7 @@ namespace Cytalio.Droid.Presenters
                             mListPendingRemoval.Remove(item);
                         }
 // remove from server database
-                        this.presenter.removeFavoriteById( (viewHolder as Viewholders.IdeaViewHolder).IdeaId );
+                        this.presenter.removeFavoriteById(item.id);
                     };
                     mHandler.PostDelayed(pendingRemovalRunnable, PENDING_REMOVAL_TIMEOUT);
 

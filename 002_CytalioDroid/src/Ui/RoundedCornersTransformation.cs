@@ -67,12 +67,12 @@ namespace Cytalio.Droid.Ui {
 
         public override bool Equals(object o)
         {
-            return o is RoundedCorners;
+            return o is RoundedCornersTransformation;
         }
 
         public override int GetHashCode()
         {
-            return System.Text.Encoding.UTF8.GetBytes(this.Class.Name).GetHashCode();
+            return this.Class.Name.GetHashCode();
         }
     }
 }

@@ -128,18 +128,18 @@ namespace Cytalio.Droid.Viewholders
             // comments; the other cases share one default pair.
             if (model.current_user_it_like.id_action == 1 && mModel.id_status == 2)
             {
-                mImageLike.SetImageResource(Resource.Mipmap.dislike_touch_red);
-                mImageDislike.SetImageResource(Resource.Mipmap.like_notouch);
-            }
-            else if (model.current_user_it_like.id_action == 2 && mModel.id_status == 2)
-            {
                 mImageLike.SetImageResource(Resource.Mipmap.like_touch_red);
                 mImageDislike.SetImageResource(Resource.Mipmap.dislike_notouch_red);
             }
+            else if (model.current_user_it_like.id_action == 2 && mModel.id_status == 2)
+            {
+                mImageLike.SetImageResource(Resource.Mipmap.like_notouch);
+                mImageDislike.SetImageResource(Resource.Mipmap.dislike_touch_red);
+            }
             else
             {
-                mImageDislike.SetImageResource(Resource.Mipmap.like_notouch);
-                mImageLike.SetImageResource(Resource.Mipmap.like_touch_red);
+                mImageDislike.SetImageResource(Resource.Mipmap.dislike_notouch_red);
+                mImageLike.SetImageResource(Resource.Mipmap.like_notouch);
             }
             mImageDislike.SetOnClickListener(this);
             mImageLike.SetOnClickListener(this);
@@ -229,12 +229,15 @@ namespace Cytalio.Droid.Viewholders
                     case Resource.Id.tv_cancel:
                         {
                             v.StartAnimation(animScale);
-                            // Each cancel tap adds another handler to the shared animation, and
-                            // every added handler runs on each later end of that animation.
-                            animScale.AnimationEnd += (o, e) => {
+                            // The handler removes itself, so it runs on this end of the shared
+                            // animation only.
+                            EventHandler<Animation.AnimationEndEventArgs> hideLayer = null;
+                            hideLayer = (o, e) => {
+                                animScale.AnimationEnd -= hideLayer;
                                 _actionsLayer.Visibility = ViewStates.Gone;
                                 _commentLayer.Visibility = ViewStates.Visible;
                             };
+                            animScale.AnimationEnd += hideLayer;
                             break;
                         }
                     case Resource.Id.tv_action:

@@ -42,6 +42,8 @@ namespace Cytalio.Droid.Viewholders
 		#region Идея голоса
 
 		public static Vote Vote { get; set; }
+		// The vote the thumbs show, which a failed vote falls back to.
+		private Votes shownVote = Votes.Null;
 
 		private ImageView _ivLike;
 		private ImageView _ivDislike;
@@ -522,6 +524,7 @@ namespace Cytalio.Droid.Viewholders
 
 		private void SetGrade()
 		{
+			shownVote = Vote.votes;
 			if (Vote.votes == Votes.Like)
 			{
 				_ivLike.SetImageResource(Resource.Drawable.ic_thumb_up_green_24dp);
@@ -572,9 +575,8 @@ namespace Cytalio.Droid.Viewholders
 			((FragmentActivity)ctx).RunOnUiThread(() =>
 			{
 				Utils.showMessage(view, ctx.GetString(Resource.String.vote_error));
-				// On failure the local state falls back to Null while the previously drawn thumbs
-				// stay as they were.
-				Vote.votes = Votes.Null;
+				// On failure the local state falls back to the vote the thumbs still show.
+				Vote.votes = shownVote;
 			});
 		}
 

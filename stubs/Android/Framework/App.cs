@@ -261,14 +261,36 @@ namespace Android.App
         public void CancelAll() { lock (AndroidHost.Notifications) AndroidHost.Notifications.Clear(); }
     }
 
-    // Send() starts the activity of its intent (a tap on the notification).
+    // Send() starts the activity of its intent (a tap on the notification). As on Android, GetActivity hands out
+    // the live pending intent of the same request code and target again, with its old extras unless
+    // UpdateCurrent; a OneShot one is used up by Send.
     public partial class PendingIntent : Java.Lang.Object, IParcelable
     {
+        static readonly Dictionary<(int, Type, string), PendingIntent> live = new Dictionary<(int, Type, string), PendingIntent>();
+        (int, Type, string) key;
+        bool oneShot;
+
         PendingIntent(Context context, Intent intent) { Context = context; Intent = intent; }
         public Context Context { get; }
-        public Intent Intent { get; }
-        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent);
-        public void Send() => AndroidHost.RunOnUiThread(() => AndroidHost.StartActivity(Application.Context ?? Context, Intent.AddFlags(ActivityFlags.NewTask)));
+        public Intent Intent { get; private set; }
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
+        {
+            var key = (requestCode, intent.ComponentType, intent.Action);
+            lock (live)
+            {
+                if (live.TryGetValue(key, out var p))
+                {
+                    if ((flags & PendingIntentFlags.UpdateCurrent) != 0) p.Intent = intent;
+                    return p;
+                }
+                return live[key] = new PendingIntent(context, intent) { key = key, oneShot = (flags & PendingIntentFlags.OneShot) != 0 };
+            }
+        }
+        public void Send()
+        {
+            if (oneShot) lock (live) live.Remove(key);
+            AndroidHost.RunOnUiThread(() => AndroidHost.StartActivity(Application.Context ?? Context, Intent.AddFlags(ActivityFlags.NewTask)));
+        }
     }
 
     public partial class ActivityManager : Java.Lang.Object

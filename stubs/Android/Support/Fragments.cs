@@ -39,6 +39,7 @@ namespace Android.Support.V4.App
         internal int state;                 // 0 none, 1 created, 2 view created and started, 3 resumed
         internal int containerId;
         internal ViewGroup containerView;   // set when a pager adds the fragment into itself
+        internal FragmentManager childFragmentManager;
 
         public FragmentActivity Activity { get; internal set; }
         public Context Context => Activity;
@@ -48,6 +49,8 @@ namespace Android.Support.V4.App
         public View View { get; internal set; }
         public string Tag { get; internal set; }
         public bool IsAdded => FragmentManager != null && FragmentManager.added.Contains(this);
+        // The fragments nested in this one follow its state.
+        public FragmentManager ChildFragmentManager => childFragmentManager ?? (childFragmentManager = new FragmentManager(Activity, this));
 
         public string GetString(int resId) => Resources.GetString(resId);
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
@@ -141,13 +144,14 @@ namespace Android.Support.V4.App
         public interface IOnBackStackChangedListener { void OnBackStackChanged(); }
 
         internal readonly FragmentActivity activity;
+        readonly Fragment parent;
         internal readonly List<Fragment> added = new List<Fragment>();
         readonly List<FragmentTransaction> stack = new List<FragmentTransaction>();
         readonly List<IOnBackStackChangedListener> listeners = new List<IOnBackStackChangedListener>();
         readonly Queue<Action> pending = new Queue<Action>();
         bool scheduled, executing;
 
-        internal FragmentManager(FragmentActivity activity) { this.activity = activity; }
+        internal FragmentManager(FragmentActivity activity, Fragment parent = null) { this.activity = activity; this.parent = parent; }
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public int BackStackEntryCount => stack.Count;
@@ -197,7 +201,7 @@ namespace Android.Support.V4.App
             new Handler().PostDelayed(() => { lock (pending) scheduled = false; ExecutePendingTransactions(); }, 0);
         }
 
-        int Target => activity.destroyed ? 0 : activity.resumed ? 3 : 2;
+        int Target => Math.Min(parent?.state ?? 3, activity.destroyed ? 0 : activity.resumed ? 3 : 2);
 
         internal void DispatchState() { foreach (var f in added.ToList()) MoveTo(f, Target); }
 
@@ -309,6 +313,7 @@ namespace Android.Support.V4.App
                 f.OnDetach();
                 f.Activity = null;
             }
+            f.childFragmentManager?.DispatchState();
         }
     }
 

@@ -100,6 +100,8 @@ namespace Firebase.Messaging
 
     public class FirebaseMessagingService : Service
     {
+        static int trayRequests;    // each tray notification gets its own pending intent
+
         public virtual void OnMessageReceived(RemoteMessage message) { }
 
         // The host receiving a push: the app's FirebaseMessagingService gets it. With no activity shown (the app in the background), a message
@@ -111,7 +113,7 @@ namespace Firebase.Messaging
             var extras = new Bundle();
             foreach (var kv in message.Data) extras.PutString(kv.Key, kv.Value);
             var intent = new Intent(Intent.ActionMain) { ComponentType = AndroidHost.LauncherActivity }.AddCategory(Intent.CategoryLauncher).PutExtras(extras);
-            var tray = new Android.App.Notification { Title = n.Title, Text = n.Body, AutoCancel = true, ContentIntent = PendingIntent.GetActivity(Application.Context, 0, intent, PendingIntentFlags.OneShot) };
+            var tray = new Android.App.Notification { Title = n.Title, Text = n.Body, AutoCancel = true, ContentIntent = PendingIntent.GetActivity(Application.Context, System.Threading.Interlocked.Increment(ref trayRequests), intent, PendingIntentFlags.OneShot) };
             lock (AndroidHost.Notifications) AndroidHost.Notifications.Add(new AndroidHost.PostedNotification(-1, tray));
         }
     }

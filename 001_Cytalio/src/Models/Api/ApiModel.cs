@@ -70,8 +70,7 @@ namespace Cytalio.Models.Api
                 }
                 catch (Exception)
                 {
-                    // A transport failure or a cancellation ends up as a null answer. That path
-                    // skips the dequeue, so the preloader state is left as it is.
+                    // A transport failure or a cancellation ends up as a null answer.
                     res = null;
                 }
                 if (res != null)
@@ -81,16 +80,16 @@ namespace Cytalio.Models.Api
                         try
                         {
                             // With UseLocalModel the result goes to _modelLocal, but error views
-                            // are still tied to _modelData.
+                            // are still tied to model.
                             if (UseLocalModel)
                             {
-                                _HideError(this, _modelData);
+                                _HideError(this, model);
                                 _modelLocal.ApiModelSuccessResult(res, Model, _modelLocal);
                             }
                             else
                             {
-                                _HideError(this, _modelData);
-                                _modelData.ApiModelSuccessResult(res, Model, _modelData);
+                                _HideError(this, model);
+                                model.ApiModelSuccessResult(res, Model, model);
                             }
                         }
                         catch (Exception ex)
@@ -102,7 +101,7 @@ namespace Cytalio.Models.Api
                                 JsonConvert.SerializeObject(parameters?.PostData()));
                             var text = string.Format("{0}:\nRequest:\n{1}\n Response:\n{2}\nList:\n{3}", Model.GetType().Name, request,
                                 JsonConvert.SerializeObject(res.data),
-                                model is Comments ? JsonConvert.SerializeObject((model as Comments).CurrentCommentsData.comments) : "");
+                                Model is Comments ? JsonConvert.SerializeObject((Model as Comments).CurrentCommentsData.comments) : "");
                             YandexMetrica.Implementation.ReportError(text, ex);
                             // A failure inside the success callback is passed on as the fixed
                             // string "ApiError", not as the answer object.
@@ -110,12 +109,12 @@ namespace Cytalio.Models.Api
                             if (UseLocalModel)
                             {
                                 _modelLocal.ApiModelSuccessFailed(error, Model, _modelLocal);
-                                _ShowError(this, _modelData);
+                                _ShowError(this, model);
                             }
                             else
                             {
-                                _modelData.ApiModelSuccessFailed(error, Model, _modelData);
-                                _ShowError(this, _modelData);
+                                model.ApiModelSuccessFailed(error, Model, model);
+                                _ShowError(this, model);
                             }
                         }
                     }
@@ -124,30 +123,12 @@ namespace Cytalio.Models.Api
                         if (UseLocalModel)
                         {
                             _modelLocal.ApiModelSuccessFailed(res, Model, _modelLocal);
-                            _ShowError(this, _modelData);
+                            _ShowError(this, model);
                         }
                         else
                         {
-                            _modelData.ApiModelSuccessFailed(res, Model, _modelData);
-                            _ShowError(this, _modelData);
-                        }
-                    }
-                    // This dequeue runs on every non-null answer, but enqueue only happens when
-                    // IsWillPreloaderShow is set. Indicators are hidden only when no counted
-                    // requests remain, so overlapping requests keep them visible until the last
-                    // one finishes.
-                    _queue.TryDequeue(out _queueRes);
-                    if (_queue.Count == 0)
-                    {
-                        if (UseLocalModel)
-                        {
-                            _HidePreloader(this, _modelLocal);
-                            _HideProgressBar(this, _modelLocal);
-                        }
-                        else
-                        {
-                            _HidePreloader(this, _modelData);
-                            _HideProgressBar(this, _modelData);
+                            model.ApiModelSuccessFailed(res, Model, model);
+                            _ShowError(this, model);
                         }
                     }
                 }
@@ -156,12 +137,30 @@ namespace Cytalio.Models.Api
                     if (UseLocalModel)
                     {
                         _modelLocal.ApiModelSuccessFailed(res, Model, _modelLocal);
-                        _ShowError(this, _modelData);
+                        _ShowError(this, model);
                     }
                     else
                     {
-                        _modelData.ApiModelSuccessFailed(res, Model, _modelData);
-                        _ShowError(this, _modelData);
+                        model.ApiModelSuccessFailed(res, Model, model);
+                        _ShowError(this, model);
+                    }
+                }
+                // Every answer, a null one too, takes back the count its request added. Indicators
+                // are hidden only when no counted requests remain, so overlapping requests keep
+                // them visible until the last one finishes.
+                if (IsWillPreloaderShow)
+                    _queue.TryDequeue(out _queueRes);
+                if (_queue.Count == 0)
+                {
+                    if (UseLocalModel)
+                    {
+                        _HidePreloader(this, _modelLocal);
+                        _HideProgressBar(this, _modelLocal);
+                    }
+                    else
+                    {
+                        _HidePreloader(this, model);
+                        _HideProgressBar(this, model);
                     }
                 }
             }
@@ -192,6 +191,11 @@ namespace Cytalio.Models.Api
                     _ShowProgressBar(this, _modelData);
                 }
             }
+            // Only requests that show a preloader are counted in the shared queue, from the start,
+            // so a request made meanwhile sees it pending. Each one is dequeued once its answer
+            // has been handled.
+            if (IsWillPreloaderShow)
+                _queue.Enqueue(data);
 
             var handler = new HttpClientHandler()
             {
@@ -245,16 +249,15 @@ namespace Cytalio.Models.Api
                     _responseMessage = await _httpClient.GetAsync(UrlFormatter.FormatGet(query, parameters.GetData()), _cancelThreads.GetCancelToken().Token);
                     break;
             }
-            // Blocks the calling thread until the body is read. The body must then be non-empty:
-            // read[0] throws on an empty string, and the catch below turns that into a 500 with
-            // the generic error.
+            // Blocks the calling thread until the body is read. An empty body, such as a 204's,
+            // gives a null response.
             var read = _responseMessage.Content.ReadAsStringAsync().Result;
             try
             {
                 // The first character picks the shape. A body starting with '[' becomes a list of
                 // objects; anything else is parsed as a single object, so a body that is not JSON
                 // ends up in the catch.
-                dynamic response = (read[0] == '[') ? await Task.Run(() =>
+                dynamic response = (read.Length > 0 && read[0] == '[') ? await Task.Run(() =>
                 {
                     return JsonConvert.DeserializeObject<List<Dictionary<string, object>>>(read);
                 }) : await Task.Run(() =>
@@ -349,10 +352,6 @@ namespace Cytalio.Models.Api
             data.Add("status", _responseMessage.StatusCode);
 
             _apiResponse = new ApiResponse(data);
-            // Only requests that show a preloader are counted in the shared queue. Each one is
-            // dequeued once its answer has been handled.
-            if (IsWillPreloaderShow)
-                _queue.Enqueue(data);
 
             return _apiResponse;
         }

@@ -45,8 +45,8 @@ namespace Cytalio.Models.Api
         public static int _limitChild = 2;
 
         /// <summary>
-        /// Set by every request and read again when the response arrives. Two requests started
-        /// before either response comes back will be handled with the later type.
+        /// Set by every request for ApiAction, and set again from the request's CommentsRequest
+        /// when its response arrives, so each response is handled with its own type.
         /// </summary>
         private CommentTypes _commentType;
         private CommentsUpdate _commentsForUpdate;
@@ -161,7 +161,7 @@ namespace Cytalio.Models.Api
             apiParams.AddGetParam("limit_children", _limitChild.ToString());
             // A null last_id asks for the newest page.
             apiParams.AddGetParam("last_id", lastId);
-            RequestApiWithParams(apiParams, this);
+            RequestApiWithParams(apiParams, new CommentsRequest(this, _commentType));
         }
 
         /// <summary>
@@ -206,7 +206,7 @@ namespace Cytalio.Models.Api
 
 
 
-            RequestApiWithParams(apiParams, this);
+            RequestApiWithParams(apiParams, new CommentsRequest(this, _commentType));
         }
 
         /// <summary>
@@ -234,7 +234,7 @@ namespace Cytalio.Models.Api
                 apiParams.AddPostParam("id_parent", idParent);
             }
 
-            RequestApiWithParams(apiParams, this);
+            RequestApiWithParams(apiParams, new CommentsRequest(this, _commentType));
             return true;
         }
 
@@ -252,7 +252,7 @@ namespace Cytalio.Models.Api
             apiParams.SetMethod("POST");
             apiParams.AddGetParam("token", CurrentUser.Token);
             apiParams.AddPostParam("id", idComment.ToString());
-            RequestApiWithParams(apiParams, this);
+            RequestApiWithParams(apiParams, new CommentsRequest(this, _commentType));
             return true;
         }
 
@@ -270,7 +270,7 @@ namespace Cytalio.Models.Api
             apiParams.SetMethod("POST");
             apiParams.AddGetParam("token", CurrentUser.Token);
             apiParams.AddPostParam("id", idComment.ToString());
-            RequestApiWithParams(apiParams, this);
+            RequestApiWithParams(apiParams, new CommentsRequest(this, _commentType));
             return true;
         }
 
@@ -291,7 +291,7 @@ namespace Cytalio.Models.Api
             // Sends "like" or "dislike": the enum name in its "F" form, lower-cased.
             apiParams.AddPostParam("type", rating.ToString("F").ToLower());
 
-            RequestApiWithParams(apiParams, this);
+            RequestApiWithParams(apiParams, new CommentsRequest(this, _commentType));
             return true;
         }
 
@@ -320,13 +320,13 @@ namespace Cytalio.Models.Api
                     isSuccess = HandleDeleteComment(response);
                     break;
                 case CommentTypes.First:
-                    HandleGetComments(response);
+                    isSuccess = HandleGetComments(response);
                     break;
                 case CommentTypes.Next:
-                    HandleGetComments(response);
+                    isSuccess = HandleGetComments(response);
                     break;
                 case CommentTypes.Child:
-                    HandleGetComments(response);
+                    isSuccess = HandleGetComments(response);
                     break;
             }
 
@@ -494,10 +494,15 @@ namespace Cytalio.Models.Api
             return false;
         }
 
-        private void HandleGetComments(ApiResponse response)
+        private bool HandleGetComments(ApiResponse response)
         {
-            // Deserialization can return null, and Next and Child then use it without a check.
+            // Empty or unreadable data fails the load and leaves the list as it was.
             var commentsData = GetObject<CommentsData>(response);
+            if (commentsData?.comments == null)
+            {
+                ApiModelSuccessFailed(GetHandlerError, this, null);
+                return false;
+            }
             _commentsForUpdate.type = _commentType;
             _commentsForUpdate.position = 0;
 
@@ -516,9 +521,16 @@ namespace Cytalio.Models.Api
 
                     break;
                 case CommentTypes.Child:
-
-                    ((List<CommentsData.Comment>)_currentCommentsData.comments).Find(x => x.id == commentsData.comments.First().tree).current_offset =
-                        commentsData.current_offset;
+                    // A thread answer with no rows, or for a thread no longer in the list, fails.
+                    var parent = commentsData.comments.Count > 0
+                        ? ((List<CommentsData.Comment>)_currentCommentsData.comments).Find(x => x.id == commentsData.comments.First().tree)
+                        : null;
+                    if (parent == null)
+                    {
+                        ApiModelSuccessFailed(GetHandlerError, this, null);
+                        return false;
+                    }
+                    parent.current_offset = commentsData.current_offset;
 
                     // The children go in at the parent's loader row, which shifts the loader down
                     // below them. If there is no loader, IndexOf gives -1 and InsertRange throws.
@@ -531,6 +543,7 @@ namespace Cytalio.Models.Api
 
                     break;
             }
+            return true;
         }
 
         /// <summary>
@@ -607,9 +620,8 @@ namespace Cytalio.Models.Api
 
         private void AutoClear()
         {
-            // The new object has a null comments list, and the code that reads it next casts and
-            // enumerates it.
-            _currentCommentsData = new CommentsData();
+            // An empty list, not a null one, so the list can be read even if the reload fails.
+            _currentCommentsData = new CommentsData { comments = new List<CommentsData.Comment>() };
         }
 
 
@@ -628,9 +640,8 @@ namespace Cytalio.Models.Api
         {
             try
             {
-                // Loader rows share ids with real comments. LastOrDefault returns the last match,
-                // which can be a loader row whose index is lower than its parent's.
-                return _currentCommentsData.comments.LastOrDefault(x => x.id == id);
+                // Loader rows share ids with real comments, so they are skipped.
+                return _currentCommentsData.comments.LastOrDefault(x => x.id == id && !x.needLoader);
 
             }
             catch
@@ -675,6 +686,38 @@ namespace Cytalio.Models.Api
             /// </summary>
             public int position = -1;
             public CommentsData commentsData;
+        }
+
+        /// <summary>
+        /// The data source of one request: it hands the response back to the list together with
+        /// the type that request was made with.
+        /// </summary>
+        private class CommentsRequest : IApiModelDataSource
+        {
+            private readonly Comments _comments;
+            private readonly CommentTypes _commentType;
+
+            public CommentsRequest(Comments comments, CommentTypes commentType)
+            {
+                _comments = comments;
+                _commentType = commentType;
+            }
+
+            public object GetView()
+            {
+                return _comments.GetView();
+            }
+
+            public void ApiModelSuccessResult(object result, object modelSender, object lastResult)
+            {
+                _comments._commentType = _commentType;
+                _comments.ApiModelSuccessResult(result, modelSender, lastResult);
+            }
+
+            public void ApiModelSuccessFailed(object error, object modelSender, object lastResult)
+            {
+                _comments.ApiModelSuccessFailed(error, modelSender, lastResult);
+            }
         }
 
         private class RatingResult

@@ -160,11 +160,13 @@ namespace Cytalio.Models.Api
                     else
                     {
                         this.OutDataSource.ApiModelSuccessFailed(dictionary, modelSender, lastResult);
+                        return;
                     }
                 }
                 else
                 {
                     this.OutDataSource.ApiModelSuccessFailed(dictionary, modelSender, lastResult);
+                    return;
                 }
             }
             else if (dataJsonString != null)

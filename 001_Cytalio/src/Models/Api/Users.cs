@@ -105,7 +105,8 @@ namespace Cytalio.Models.Api
                     api = "register?email={email}";
                     break;
                 case UserAction.Login:
-                    api = "login?email={email}&pass={pass}";
+                    // The password goes in the POST body, so it stays out of URLs and their logs.
+                    api = "login?email={email}";
                     break;
                 case UserAction.GetInfo:
                     api = "userinfo?token={token}";
@@ -149,9 +150,9 @@ namespace Cytalio.Models.Api
             this.userAction = UserAction.Login;
             this.OutDataSource = _this;
             ApiParams dataParams = new ApiParams();
-            dataParams.SetMethod("GET");
+            dataParams.SetMethod("POST");
             dataParams.AddGetParam("email", email);
-            dataParams.AddGetParam("pass", pass);
+            dataParams.AddPostParam("pass", pass);
             this.RequestApiWithParams(dataParams, this);
         }
 
@@ -249,6 +250,11 @@ namespace Cytalio.Models.Api
                     }
 
                     this.OutDataSource.ApiModelSuccessResult(this.regInfo, modelSender, lastResult);
+                }
+                else
+                {
+                    // An answer that is not an object cannot be read, so it counts as a failure.
+                    this.OutDataSource.ApiModelSuccessFailed(result, modelSender, lastResult);
                 }
             }
         }

@@ -103,7 +103,7 @@ namespace Cytalio.Models.Api
 		{
 			if (OutDataSource != null)
 			{
-				OutDataSource.ApiModelSuccessResult(error, modelSender, lastResult);
+				OutDataSource.ApiModelSuccessFailed(error, modelSender, lastResult);
 			}
 		}
 
