@@ -19,7 +19,7 @@ namespace Cytalio
         public const string ApiIdea = "{id}?token={token}";
 
 
-        public const string ApiLogin = "login?email={email}&pass={pass}";
+        public const string ApiLogin = "login?email={email}";
         public const string ApiRegister = "register?email={email}";
         public const string ApiUserInfo = "userinfo?token={token}";
         public const string ApiRating = "rating/{time}?token={token}"; // TOP

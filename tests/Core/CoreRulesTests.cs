@@ -15,9 +15,9 @@ namespace Cytalio.Tests.Core
         [Fact]
         public void UrlFormatterFillsAndEncodesEveryPlaceholder()
         {
-            var url = UrlFormatter.FormatGet(Config.ApiLogin,
-                new Dictionary<string, string> { { "email", "a+b@example.com" }, { "pass", "p&s w" } });
-            Assert.Equal("login?email=a%2Bb%40example.com&pass=p%26s+w", url);
+            var url = UrlFormatter.FormatGet(Config.ApiPushSave,
+                new Dictionary<string, string> { { "token", "a+b@example.com" }, { "push", "p&s w" }, { "os", "android" } });
+            Assert.Equal("savepush?token=a%2Bb%40example.com&push=p%26s+w&platform=android", url);
             Assert.Throws<KeyNotFoundException>(() => UrlFormatter.FormatGet(Config.ApiIdea, new Dictionary<string, string> { { "id", "1" } }));
         }
 

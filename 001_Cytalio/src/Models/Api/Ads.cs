@@ -24,7 +24,7 @@ namespace Cytalio.Models.Api
         /// <returns></returns>
         public string ApiAction()
         {
-            return "showads?token={token}";
+            return Config.ApiAds;
         }
 
         /// <summary>

@@ -228,7 +228,7 @@ namespace Cytalio.Models.Api
                 // A token supplied through HeadersData takes precedence over the built-in app
                 // token.
                 if (!_httpClient.DefaultRequestHeaders.Contains("app-token"))
-                    _httpClient.DefaultRequestHeaders.Add("app-token", "YOUR_APP_TOKEN");
+                    _httpClient.DefaultRequestHeaders.Add("app-token", Config.ApiServerAppToken);
             }
             var method = parameters.GetMethod();
             // The method name is matched exactly and in uppercase. Any other value, including
@@ -273,7 +273,7 @@ namespace Cytalio.Models.Api
                     // int.Parse and ends as 500.
                     if (response.ContainsKey("errorCode") && int.Parse((response as Dictionary<string, object>)["errorCode"].ToString()) != 0 ||
                         response.ContainsKey("ErrorCode") && int.Parse((response as Dictionary<string, object>)["ErrorCode"].ToString()) != 0)
-                        _responseMessage.StatusCode = ((HttpStatusCode)409);
+                        _responseMessage.StatusCode = HttpStatusCode.Conflict;
                 }
 
                 if (_responseMessage.IsSuccessStatusCode)
@@ -292,9 +292,9 @@ namespace Cytalio.Models.Api
                     string errorMessage = "";
                     // For 502, 400 and 500 the body text is ignored and only the generic localized
                     // message is shown.
-                    if ((int)_responseMessage.StatusCode == 502
-                        || (int)_responseMessage.StatusCode == 400
-                        || (int)_responseMessage.StatusCode == 500)
+                    if (_responseMessage.StatusCode == HttpStatusCode.BadGateway
+                        || _responseMessage.StatusCode == HttpStatusCode.BadRequest
+                        || _responseMessage.StatusCode == HttpStatusCode.InternalServerError)
                     {
                         errorMessage = AppResources.unknown_error;
                     }
@@ -342,7 +342,7 @@ namespace Cytalio.Models.Api
             {
                 // Any parse or format failure is reported to callers as status 500 with a null
                 // payload.
-                _responseMessage.StatusCode = (HttpStatusCode)500;
+                _responseMessage.StatusCode = HttpStatusCode.InternalServerError;
                 data.Add("data", null);
                 data.Add("error", AppResources.unknown_error);
             }

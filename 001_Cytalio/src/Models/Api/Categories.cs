@@ -28,8 +28,7 @@ namespace Cytalio.Models.Api
 		}
 		public string ApiAction()
 		{
-			
-			return "categories";
+			return Config.ApiCategories;
 		}
 
 		public string ApiServer()

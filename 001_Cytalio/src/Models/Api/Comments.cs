@@ -79,22 +79,22 @@ namespace Cytalio.Models.Api
             switch (_commentType)
             {
                 case CommentTypes.First:
-                    return "get-comments?token={token}&id={id}&limit={limit}&limit_children={limit_children}&last_id={last_id}";
+                    return Config.ApiGetComments;
                 case CommentTypes.Next:
-                    return "get-comments?token={token}&id={id}&limit={limit}&limit_children={limit_children}&last_id={last_id}";
+                    return Config.ApiGetComments;
                 case CommentTypes.Child:
                     // token appears twice in this query, and the id parameter is not in it.
-                    return "get-comments-children?token={token}&limit={limit}&token={token}&id_parent={id_parent}&last_id={last_id}";
+                    return Config.ApiGetChildComments;
                 case CommentTypes.Rating:
-                    return "rating-comment?token={token}";
+                    return Config.ApiRatingComment;
                 case CommentTypes.Save:
-                    return "save-comment?token={token}";
+                    return Config.ApiSaveComment;
                 case CommentTypes.Delete:
-                    return "delete-comment?token={token}";
+                    return Config.ApiDeleteComment;
                 case CommentTypes.Restore:
-                    return "restore-comment?token={token}";
+                    return Config.ApiRestoreComment;
                 default:
-                    return "get-comments?token={token}&id={id}&limit={limit}&limit_children={limit_children}&last_id={last_id}";
+                    return Config.ApiGetComments;
             }
         }
 

@@ -32,7 +32,7 @@ namespace Cytalio.Models.Api
         /// <returns></returns>
         public string ApiAction()
         {
-            return "{id}?token={token}";
+            return Config.ApiIdea;
         }
 
         /// <summary>
@@ -134,9 +134,9 @@ namespace Cytalio.Models.Api
 
                     if (block["description"] is JObject)
                     {
-                        foreach (KeyValuePair<string, JToken> value1 in (JObject)block["description"])
+                        foreach (KeyValuePair<string, JToken> descriptionPart in (JObject)block["description"])
                         {
-                            ideaDetail.description.Add(value1.Value.ToString());
+                            ideaDetail.description.Add(descriptionPart.Value.ToString());
                         }
                     }
                     else

@@ -37,10 +37,10 @@ namespace Cytalio.Models.Api
             switch (this.selectIdeas)
             {
                 case SelectIdeas.Category:
-                    api = "search/{catId}/page{id}?token={token}";
+                    api = Config.ApiCategory;
                     break;
                 case SelectIdeas.Rating:
-                    api = "rating/{time}?token={token}";
+                    api = Config.ApiRating;
                     break;
             }
             return api;
@@ -126,22 +126,22 @@ namespace Cytalio.Models.Api
         private void AddAds()
         {
             // Добавляем рекламу
-            List<IdeaDataModel> __ideaDataModel = new List<IdeaDataModel>();
+            List<IdeaDataModel> ideasWithAds = new List<IdeaDataModel>();
             foreach (IdeaDataModel ideaDataModel in this._ideaDataModel)
             {
                 if (ideaDataModel.id != 0)
                 {
-                    __ideaDataModel.Add(ideaDataModel);
+                    ideasWithAds.Add(ideaDataModel);
 
-                    if ((__ideaDataModel.Count % 10 == 0 && __ideaDataModel.Count <= 10) || ((__ideaDataModel.Count % 20 == 0 && __ideaDataModel.Count > 25)))
+                    if ((ideasWithAds.Count % 10 == 0 && ideasWithAds.Count <= 10) || ((ideasWithAds.Count % 20 == 0 && ideasWithAds.Count > 25)))
                     {
                         IdeaDataModel ad = new IdeaDataModel { id = 0 };
-                        __ideaDataModel.Add(ad);
+                        ideasWithAds.Add(ad);
                     }
                 }
             }
 
-            this._ideaDataModel = __ideaDataModel;
+            this._ideaDataModel = ideasWithAds;
         }
 
         public void ApiModelSuccessResult(object result, object modelSender, object lastResult)

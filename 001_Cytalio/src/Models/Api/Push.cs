@@ -15,7 +15,7 @@ namespace Cytalio.Models.Api
 		{
 			// The {token}, {push} and {os} placeholders match the GET parameter keys added in
 			// Send.
-			return "savepush?token={token}&push={push}&platform={os}";
+			return Config.ApiPushSave;
 		}
 
 		public string ApiServer()

@@ -102,14 +102,14 @@ namespace Cytalio.Models.Api
             switch (this.userAction)
             {
                 case UserAction.Register:
-                    api = "register?email={email}";
+                    api = Config.ApiRegister;
                     break;
                 case UserAction.Login:
                     // The password goes in the POST body, so it stays out of URLs and their logs.
-                    api = "login?email={email}";
+                    api = Config.ApiLogin;
                     break;
                 case UserAction.GetInfo:
-                    api = "userinfo?token={token}";
+                    api = Config.ApiUserInfo;
                     break;
             }
             return api;

@@ -23,9 +23,9 @@ namespace Cytalio.Models.Api
 			switch (votes)
 			{
 				case Votes.Like:
-					return "like/{id}?token={token}";
+					return Config.ApiLike;
 				case Votes.Dislike:
-					return "dislike/{id}?token={token}";
+					return Config.ApiDislike;
 				default:
 					return null;
 			}
@@ -77,8 +77,8 @@ namespace Cytalio.Models.Api
 		public void ApiModelSuccessResult(object result, object modelSender, object lastResult)
 		{
 			// The server reports an expired session inside data rather than as a failed request.
-			Dictionary<string, object> desult = (result as ApiResponse).data as Dictionary<string, object>;
-			if (desult.ContainsKey("error") && desult["error"].ToString() == "not_login")
+			Dictionary<string, object> dictionary = (result as ApiResponse).data as Dictionary<string, object>;
+			if (dictionary.ContainsKey("error") && dictionary["error"].ToString() == "not_login")
 			{
 				// Clears the stored user so later votes return false until the user signs in
 				// again.

@@ -67,13 +67,12 @@ namespace Cytalio.Tools.Declension
                 return d3d;
             }
 
-            int i = number % 10;
-            switch (i)
+            switch (number % 10)
             {
-                case (1): return d1d;
-                case (2):
-                case (3):
-                case (4):
+                case 1: return d1d;
+                case 2:
+                case 3:
+                case 4:
                     return d2d;
                 default:
                     return d3d;
