@@ -10,8 +10,7 @@ namespace Cytalio.Droid
     }
 
     /// <summary>
-    /// Analytics item ids for events that have no idea or comment behind them; sign-in sends 0
-    /// as well.
+    /// Analytics item ids for events that have no idea or comment behind them.
     /// </summary>
     public static class EventType
     {

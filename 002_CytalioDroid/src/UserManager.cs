@@ -15,14 +15,14 @@ namespace Cytalio.Droid
     {
         public static void NotLogined(FragmentActivity activity)
         {
-            var dialog2 = new Fragments.SignUpFragmentDialog();
-            dialog2.Show(activity.SupportFragmentManager, "dialog");
+            var dialog = new Fragments.SignUpFragmentDialog();
+            dialog.Show(activity.SupportFragmentManager, "dialog");
         }
 
         public static void NotAccessed(FragmentActivity activity)
         {
-            var dialog2 = Fragments.SignUpFragmentDialog.CreateDialog(activity.GetString(Resource.String.loginDontEnough), null);
-            dialog2.Show(activity.SupportFragmentManager, "dialog");
+            var dialog = Fragments.SignUpFragmentDialog.CreateDialog(activity.GetString(Resource.String.loginDontEnough), null);
+            dialog.Show(activity.SupportFragmentManager, "dialog");
         }
 
         /// <summary>

@@ -193,7 +193,7 @@ namespace Cytalio.Droid.Activities
             int totalScrollRange = _appbar.TotalScrollRange;
             // Returns 0 when the bar is fully expanded and 1 when it is fully collapsed. For
             // example, an offset of -150 with a range of 300 gives 0.5.
-            float percentage = (float)System.Math.Abs(e.VerticalOffset) / (float)totalScrollRange;
+            float percentage = (float)System.Math.Abs(e.VerticalOffset) / totalScrollRange;
             Log.Debug("BAR_SCROLL", string.Format("{0} {1} {2}", percentage,
                 e.VerticalOffset, _appbar.TotalScrollRange));
             // The bar colour fades in with the collapse: at 0.5 the alpha is 127 of 255.

@@ -41,7 +41,7 @@ namespace Cytalio.Droid.Activities {
 			if (Android.OS.Build.VERSION.SdkInt == Android.OS.BuildVersionCodes.Kitkat)
 				Window.AddFlags(Android.Views.WindowManagerFlags.TranslucentStatus);
 
-			if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Lollipop)
 				Window.AddFlags(Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);
 
 			SupportFragmentManager.AddOnBackStackChangedListener(new OnBackStackCountChangeListener(this));

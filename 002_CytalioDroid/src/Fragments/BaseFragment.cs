@@ -18,7 +18,7 @@ namespace Cytalio.Droid.Fragments
         /// <summary>
         /// Keeps the built view so a recreated view reuses it instead of inflating again.
         /// </summary>
-        protected View bq;
+        protected View rootView;
         protected bool restored = false;
         public override void OnAttach(Activity activity)
         {
@@ -29,11 +29,11 @@ namespace Cytalio.Droid.Fragments
         public override View OnCreateView(Android.Views.LayoutInflater inflater, ViewGroup container,
             Bundle savedInstanceState)
         {
-            if (bq != null)
+            if (rootView != null)
             {
                 // Tells subclasses the view came back as it was and setup should not run twice.
                 restored = true;
-                return bq;
+                return rootView;
             }
             return base.OnCreateView(inflater, container, savedInstanceState);
         }

@@ -22,7 +22,7 @@ namespace Cytalio.Droid.Fragments
             {
                 return;
             }
-            Button btnTryAgain = bq.FindViewById<Button>(Resource.Id.buttonTryAgain);
+            Button btnTryAgain = rootView.FindViewById<Button>(Resource.Id.buttonTryAgain);
             if (btnTryAgain != null)
             {
                 // The retry button is optional; layouts without it skip the handler.

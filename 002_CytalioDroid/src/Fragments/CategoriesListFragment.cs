@@ -99,25 +99,25 @@ namespace Cytalio.Droid.Fragments
 
         public override void OnClick(View v)
         {
-            int page = 0;
+            int step = 0;
             int itemPosition = -1;
             try
             {
                 itemPosition = recyclerView.GetChildAdapterPosition(v);
-                page = 1;
+                step = 1;
                 if (itemPosition >= 0)
                 {
                     var category = presenter.getItem(itemPosition);
 
 
-                    page = 2;
+                    step = 2;
 
-                    page = 3;
+                    step = 3;
                     var transaction = activity.SupportFragmentManager
                         .BeginTransaction();
-                    page = 4;
+                    step = 4;
                     var fragment = IdeasListFragment.CreateCategoryFragment(category.title, category.id);
-                    page = 5;
+                    step = 5;
                     // Added to the back stack so Back returns from the idea list to the
                     // categories.
                     transaction
@@ -129,7 +129,7 @@ namespace Cytalio.Droid.Fragments
             }
             catch (Exception e)
             {
-                global::Firebase.Crash.FirebaseCrash.Report(new Exception("OnClick:" + itemPosition + "err:" + page+ " " + e.Message));
+                global::Firebase.Crash.FirebaseCrash.Report(new Exception("OnClick:" + itemPosition + "err:" + step+ " " + e.Message));
             }
 
         }

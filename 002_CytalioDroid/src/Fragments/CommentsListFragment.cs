@@ -14,7 +14,6 @@ using Cytalio.Droid.Tools;
 using Android.Content;
 using Cytalio.Droid.Activities;
 using System;
-using Ideas = Android.Support.V7.Widget.RecyclerView;
 
 namespace Cytalio.Droid.Fragments
 {

@@ -199,20 +199,20 @@ namespace Cytalio.Droid.Fragments
 
         public override void OnClick(View v)
         {
-            int page = 0;
+            int step = 0;
             try
             {
                 // -1 (NO_POSITION) when the view is not bound to an adapter position, for example
                 // during a layout change; such taps are ignored.
                 clickedDataPos = recyclerView.GetChildAdapterPosition(v);
-                // page records how far the method got, so the crash report shows which step threw.
-                page = 1;
+                // step records how far the method got, so the crash report shows which step threw.
+                step = 1;
                 if (clickedDataPos >= 0)
                 {
                     clickedData = presenter.getItem(clickedDataPos);
                     var intent = new Intent(activity, typeof(IdeaDetailsActivity2));
                     var bundle = new Bundle();
-                    page = 2;           
+                    step = 2;           
                     bundle.PutInt("id", clickedData.id);
                     bundle.PutString("idea_name", clickedData.title);
                     bundle.PutString("idea_photo", clickedData.image.album_crop);
@@ -225,7 +225,7 @@ namespace Cytalio.Droid.Fragments
             }
             catch (Exception e)
             {
-                global::Firebase.Crash.FirebaseCrash.Report(new Exception("OnClick:" + clickedDataPos + "err:" + page + " " + e.Message));
+                global::Firebase.Crash.FirebaseCrash.Report(new Exception("OnClick:" + clickedDataPos + "err:" + step + " " + e.Message));
             }
 
         }

@@ -11,7 +11,6 @@ using Android.Widget;
 using Cytalio.Droid.Tools;
 using Cytalio.Droid.Views;
 using De.Cketti.Mailto;
-using IP = Android.Support.V7.Preferences.Preference;
 using V7App = Android.Support.V7.App;
 
 
@@ -92,7 +91,7 @@ namespace Cytalio.Droid.Fragments
 
         void OnPreferenceClick(object sender, EventArgs args)
         {
-            IP preference = (IP)sender;
+            Preference preference = (Preference)sender;
             switch (preference.Key)
             {
                 case "rate":

@@ -5,7 +5,6 @@ using Android.Widget;
 using Cytalio.Droid.Adapters;
 using Cytalio.Droid.Tools;
 using Cytalio.Droid.Views;
-using Ideas = Android.Support.V7.Widget.RecyclerView;
 using V4 = Android.Support.V4;
 using V4Fragment=Android.Support.V4.App.Fragment;
 

@@ -71,11 +71,11 @@ namespace Cytalio.Droid.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container,
             Bundle savedInstanceState)
         {
-            bq = base.OnCreateView(inflater, container, savedInstanceState);
-            if (bq == null)
-                bq = inflater.Inflate(Resource.Layout.layout_full_screen_list,
+            rootView = base.OnCreateView(inflater, container, savedInstanceState);
+            if (rootView == null)
+                rootView = inflater.Inflate(Resource.Layout.layout_full_screen_list,
                     container, false);
-            return bq;
+            return rootView;
         }
 
 
@@ -83,7 +83,7 @@ namespace Cytalio.Droid.Fragments
         {
             // main container
         
-            animator = (ViewAnimator)bq.FindViewById(Resource.Id.animator);
+            animator = (ViewAnimator)rootView.FindViewById(Resource.Id.animator);
             animator.DisplayedChild = POSITION_LIST;
 
             swipeContainer = (SwipeRefreshLayout)animator.FindViewById(Resource.Id.list_container);
@@ -105,7 +105,7 @@ namespace Cytalio.Droid.Fragments
             {
                 // The empty-state layout is inflated only for screens that set emptyLayoutId; 0
                 // means none.
-                ViewStub stub = (ViewStub)bq.FindViewById(Resource.Id.view_stub);
+                ViewStub stub = (ViewStub)rootView.FindViewById(Resource.Id.view_stub);
 
                 stub.LayoutResource = emptyLayoutId;
                 View inflated = stub.Inflate();
@@ -160,7 +160,7 @@ namespace Cytalio.Droid.Fragments
                         if (!IsAdded)
                             return;
                         ((RecyclerListAdapter<T>)recyclerView.GetAdapter()).SetLoadingMoreEnabled(false);
-                     Utils.showMessage(bq, GetString(Resource.String.sign_in_error_main));
+                     Utils.showMessage(rootView, GetString(Resource.String.sign_in_error_main));
                     }, activity.Resources.GetInteger(Resource.Integer.snackbar_time));
                
                 

@@ -223,7 +223,7 @@ namespace Cytalio.Droid.Fragments
                     if (ctx is FragmentActivity)
                         Utils.showMessage(((FragmentActivity)ctx).FindViewById(Android.Resource.Id.Content),
                             ctx.GetString(Resource.String.log_in_succes));
-                    Utils.sendEventToAnalytics(0, "sign_in_success", "user", "login");
+                    Utils.sendEventToAnalytics(EventType.User, "sign_in_success", "user", "login");
                     if (Activity is MainActivity)
                         ((MainActivity)Activity).update();
                     // After login the push token is sent again so the server links this device to

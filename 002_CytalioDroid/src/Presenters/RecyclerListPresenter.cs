@@ -34,10 +34,10 @@ namespace Cytalio.Droid.Presenters
             }
             // The item count before the result is kept so an unchanged count can mark the end,
             // e.g. 20 before and 20 after means no more pages.
-            var k = Model?.Count ?? 0;
+            var countBefore = Model?.Count ?? 0;
             if (result is List<T>)
                 Model = new List<T>((List<T>)result);
-            if (Model?.Count == k)
+            if (Model?.Count == countBefore)
                 isLoadingEnd = true;
         }
 

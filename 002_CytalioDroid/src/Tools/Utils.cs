@@ -100,10 +100,10 @@ namespace Cytalio.Droid.Tools
         /// </summary>
         public static int GetToolBarHeight(Activity ctx)
         {
-            int[] textSizeAttr = new int[] {Resource.Attribute.actionBarSize};
-            var indexOfAttrTextSize = 0;
-            var a = ctx.ObtainStyledAttributes(textSizeAttr);
-            var toolBarHeight = a.GetDimensionPixelSize(indexOfAttrTextSize, -1);
+            int[] actionBarSizeAttr = new int[] {Resource.Attribute.actionBarSize};
+            var indexOfActionBarSize = 0;
+            var a = ctx.ObtainStyledAttributes(actionBarSizeAttr);
+            var toolBarHeight = a.GetDimensionPixelSize(indexOfActionBarSize, -1);
             // The typed array must be recycled after the value is read, so the attribute read
             // comes first.
             a.Recycle();
@@ -113,7 +113,7 @@ namespace Cytalio.Droid.Tools
         private int GetSoftButtonsBarHeight(Activity ctx)
         {
             // getRealMetrics is only available with API 17 and +
-            if ((int) Build.VERSION.SdkInt >= 17)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.JellyBeanMr1)
             {
                 // The soft-button height is the real display height minus the usable height. For
                 // example, 1920 - 1794 = 126 px; it is 0 when there is no difference.
@@ -272,7 +272,7 @@ namespace Cytalio.Droid.Tools
                     bmp.Compress(Bitmap.CompressFormat.Jpeg, 90, output);
                 }
                 var photoFile = new Java.IO.File(file);
-                if ((int) Build.VERSION.SdkInt < 24)
+                if (Build.VERSION.SdkInt < BuildVersionCodes.N)
                 {
                     bmpUri = Android.Net.Uri.FromFile(photoFile);
                 }

@@ -32,7 +32,7 @@ namespace Cytalio.Droid.Ui {
         /// applied as padding.
         /// </summary>
         protected override bool FitSystemWindows(Rect insets) {
-            if ((int)Build.VERSION.SdkInt >= 19) {
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Kitkat) {
                 mInsets[0] = insets.Left;
                 mInsets[1] = insets.Top;
                 mInsets[2] = insets.Right;
@@ -56,7 +56,7 @@ namespace Cytalio.Droid.Ui {
         }
 
         public override WindowInsets OnApplyWindowInsets(WindowInsets insets) {
-            if ((int)Build.VERSION.SdkInt >= 19) {
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Kitkat) {
                 mInsets[0] = insets.SystemWindowInsetLeft;
                 mInsets[1] = insets.SystemWindowInsetTop;
                 mInsets[2] = insets.SystemWindowInsetRight;

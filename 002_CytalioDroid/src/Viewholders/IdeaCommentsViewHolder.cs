@@ -21,36 +21,36 @@ namespace Cytalio.Droid.Viewholders
         Context ctx;
         View view;
         /// <summary>mListener - слушатель.</summary>
-        ///     /// <value>Слушатель.</value>
+        /// <value>Слушатель.</value>
         /// <remarks>mListener - слушатель.</remarks>
         IOnEventListener mListener;
         /// <summary>
-        ///     /// Лайк.
-        ///     /// </summary>
+        /// Лайк.
+        /// </summary>
         ImageView mImageLike;
         /// <summary>
-        ///     /// Дизлайк.
-        ///     /// </summary>
+        /// Дизлайк.
+        /// </summary>
         ImageView mImageDislike;
         /// <summary>
-        ///     /// Имя коммента.
-        ///     /// </summary>
+        /// Имя коммента.
+        /// </summary>
         TextView mTvTitle;
         /// <summary>
-        ///     /// Текст коммента.
-        ///     /// </summary>
+        /// Текст коммента.
+        /// </summary>
         TextView mTvText;
         /// <summary>
-        ///     /// Отправить ответ.
-        ///     /// </summary>
+        /// Отправить ответ.
+        /// </summary>
         TextView mTvAnswer;
         /// <summary>
-        ///     /// Текст коммента (дата).
-        ///     /// </summary>
+        /// Текст коммента (дата).
+        /// </summary>
         TextView mTvDate;
         /// <summary>
-        ///     /// Рейтинг коммента.
-        ///     /// </summary>
+        /// Рейтинг коммента.
+        /// </summary>
         TextView mTvRating;
         TextView _tvCancel;
         TextView _tvAction;
@@ -58,7 +58,7 @@ namespace Cytalio.Droid.Viewholders
         RelativeLayout _commentLayer;
 
         /// <summary>mModel - модель Комментария.</summary>
-        ///     /// <value>Модель Комментария.</value>
+        /// <value>Модель Комментария.</value>
         /// <remarks>mModel - модель Комментария.</remarks>
         CommentsData.Comment mModel;
         Animation animScale;
@@ -88,7 +88,7 @@ namespace Cytalio.Droid.Viewholders
             _tvAction = view.FindViewById<TextView>(Resource.Id.tv_action);
         }
         /// <summary>fill - заполнение данными.</summary>
-        ///     /// <param name="model">Модель Комментария.</param>
+        /// <param name="model">Модель Комментария.</param>
         /// <remarks>fill - заполнение данными.</remarks>
         public void fill(CommentsData.Comment model)
         {
@@ -180,7 +180,7 @@ namespace Cytalio.Droid.Viewholders
             ISpanned result;
             // FromHtml without flags is deprecated from API 24 on, so legacy mode keeps the same
             // parsing on newer devices.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= (int)BuildVersionCodes.N)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.N)
             {
                 result = Html.FromHtml(html, FromHtmlOptions.ModeLegacy);
             }
@@ -191,7 +191,7 @@ namespace Cytalio.Droid.Viewholders
             return result;
         }
         /// <summary>OnClick - нажатие на кнопку.</summary>
-        ///     /// <param name="v">.</param>
+        /// <param name="v">.</param>
         /// <remarks>OnClick - нажатие на кнопку.</remarks>
         public void OnClick(View v)
         {

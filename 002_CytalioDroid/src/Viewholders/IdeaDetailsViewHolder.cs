@@ -420,7 +420,7 @@ namespace Cytalio.Droid.Viewholders
 								// YoutubeLink is set after Initialize is called; this relies on
 								// the success callback arriving later, since
 								// OnInitializationSuccess reads it.
-								youTubeFragment.Initialize("YOUR_YOUTUBE_API_KEY",this);
+								youTubeFragment.Initialize(Youtube.YoutubeApiKey, this);
 								fragmentTransaction.Replace(frameLayout.Id, youTubeFragment, tag);
 								fragmentTransaction.Commit();
 
@@ -448,12 +448,12 @@ namespace Cytalio.Droid.Viewholders
 									//add links container
 									ISpanned text = Html.FromHtml("<a href=\"" + ((Dictionary<string, object>)ideaDetail.value)["link"]?.ToString() + "\">" + ((Dictionary<string, object>)ideaDetail.value)[NAME_TEXT]?.ToString() + "</a>");
 
-									View iew = LayoutInflater.From(ctx).Inflate(Resource.Layout.idea_text, null);
-									TextView textView = (TextView)iew.FindViewById(Resource.Id.tvIdeaText);
+									View linkView = LayoutInflater.From(ctx).Inflate(Resource.Layout.idea_text, null);
+									TextView textView = (TextView)linkView.FindViewById(Resource.Id.tvIdeaText);
 									textView.TextFormatted = text;
 									textView.SetLinkTextColor(new Android.Content.Res.ColorStateList(new int[][] { new int[] { } }, new int[] { ContextCompat.GetColor(ctx, Resource.Color.green) }));
 									textView.MovementMethod = LinkMovementMethod.Instance;
-									((LinearLayout)view.FindViewById(Resource.Id.llTextStackContainer)).AddView(iew);
+									((LinearLayout)view.FindViewById(Resource.Id.llTextStackContainer)).AddView(linkView);
 
 									// Same run-merging as for files: consecutive "links" sections
 									// become one links block, and i is stepped back so the next

@@ -12,37 +12,19 @@ using Com.Bumptech.Glide.Load;
 using Com.Bumptech.Glide.Load.Resource.Bitmap;
 using Com.Bumptech.Glide.Request;
 using System;
-using Android.Support.V7.Widget;
-using Android.Support.V7.Content.Res;
-using Cytalio.Models.Api;
-using Android.Text;
-using Android.Text.Style;
-using System;
-using Android.Content;
-using Android.Graphics;
 using Android.Runtime;
-using Android.Text;
-using Android.Text.Style;
 using Android.Util;
-using Android.Views;
-using Android.Widget;
 using Cytalio.Droid.Activities;
 using Cytalio.Droid.Adapters;
 using Cytalio.Droid.Ui;
 using Cytalio.Droid.Tools;
-using Com.Bumptech.Glide;
-using Com.Bumptech.Glide.Load.Resource.Bitmap;
-using Com.Bumptech.Glide.Request;
 using Newtonsoft.Json.Linq;
 using RecyclerView = Android.Support.V7.Widget.RecyclerView;
-using Android.Support.V7.Widget;
 using Android.Support.V4.View;
 using Android.Support.V4.App;
 using Android.Support.V7.App;
 using Java.Lang;
-using Android.Support.V7.Content.Res;
 using Android.Support.V4.Content;
-using Cytalio.Models.Api;
 
 namespace Cytalio.Droid.Viewholders
 {
@@ -94,7 +76,6 @@ namespace Cytalio.Droid.Viewholders
 			this._tvCommentsCount = view.FindViewById<TextView>(Resource.Id.tvCommentsCount);
 			this._llCommentsContainer = view.FindViewById<LinearLayout>(Resource.Id.llCommentsContainer);
 
-			this._clrGray = ctx.Resources.GetColor(Resource.Color.gray);
 			this._clrGray = ctx.Resources.GetColor(Resource.Color.gray);
 			this._clrGreen = ctx.Resources.GetColor(Resource.Color.green);
 			this._clrBrown = ctx.Resources.GetColor(Resource.Color.brown);

@@ -29,7 +29,7 @@ namespace Cytalio.Droid.Viewholders {
 
         public NavAdapter(Context context, List<NavItem> items) {
             this.ctx = context;
-            inflater = (LayoutInflater)ctx.GetSystemService("layout_inflater");
+            inflater = (LayoutInflater)ctx.GetSystemService(Context.LayoutInflaterService);
             this.items = items;
         }
 

@@ -21,7 +21,7 @@ namespace Cytalio.Droid.Viewholders {
 
         public NavigationHeaderViewHolder(Context ctx) {
             this.ctx = ctx;
-            inflater = (LayoutInflater)ctx.GetSystemService("layout_inflater");
+            inflater = (LayoutInflater)ctx.GetSystemService(Context.LayoutInflaterService);
             fillHeader();
         }
 

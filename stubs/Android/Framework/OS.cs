@@ -40,7 +40,7 @@ namespace Android.OS
         public override string ToString() => "Bundle[{" + string.Join(", ", map.Select(kv => kv.Key + "=" + kv.Value)) + "}]";
     }
 
-    public enum BuildVersionCodes { Base = 1, IceCreamSandwich = 14, JellyBean = 16, Kitkat = 19, KitkatWatch = 20, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28 }
+    public enum BuildVersionCodes { Base = 1, IceCreamSandwich = 14, JellyBean = 16, JellyBeanMr1 = 17, Kitkat = 19, KitkatWatch = 20, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28 }
 
     public static partial class Build
     {
